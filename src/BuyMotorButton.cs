@@ -1,0 +1,121 @@
+using UnityEngine;
+using XLocalization;
+
+public class BuyMotorButton : MonoBehaviour 
+{
+	public static BuyMotorButton instance;
+	public UILabel		costLabel;
+	public UISprite		costIcon;
+	public MotorLockTag	motorLockTag;
+	public GameObject   tips;
+	public UILabel      tipsLabel;
+	public UILabel		tipsDownLabel;
+	
+	private	MotorData 	motorData;
+	private CostInfo	currentCost;
+	
+	public void Init()
+	{
+		instance = this;
+	}
+	
+	void OnEnable()
+	{
+		UpdateInfo();
+	}
+	
+	public void OnClick()
+	{
+		BuyMotor();
+	}
+	
+	private void UpdateInfo()
+	{
+		motorData = MotorShowController.instance.SelectedMotor();	
+
+		motorData.unLockCost.UpdateLabel(costLabel);
+		motorData.unLockCost.UpdateIcon(costIcon);
+
+		if(UI.DynamicSpreeController.instance.isSpreeContainMotor(motorData.motorIndex))
+		{
+			tips.SetActive(true);
+			tipsLabel.text = Translator.Localize("BUYMOTORBUTTON");
+			tipsDownLabel.text = Translator.Localize("BUYMOTORBUTTON_1");
+		}
+		else
+		{
+			tips.SetActive(false);
+		}
+	}
+	
+	public void BuyMotor()
+	{
+		motorData = MotorShowController.instance.SelectedMotor();
+		currentCost = motorData.unLockCost;
+        DiamondBuyQueue.instance.AddBuyMotor(currentCost.Value, this);
+		motorData.unLockCost.Cost(gameObject, (result) => { CostSuccess(); } );
+	}
+	
+	public void BuyPromoMotor()
+	{
+		motorData = MotorShowController.instance.SelectedMotor();
+		currentCost = motorData.promoCost;
+		motorData.promoCost.Cost(gameObject, (result) => { CostSuccess(); } );
+	}
+	
+	public void CostSuccess()
+	{
+		DialogRootController.instance.CloseDialog();
+		TalkingDataAnalytics.ItemPurchase(Translator.Localize("COMMONUTIL_53") +motorData.motorName,1,motorData.unLockCost);
+		switch(currentCost.type)
+		{
+		case CostType.Diamond:
+		case CostType.Lottery:
+			DiamondBuyQueue.instance.RemoveAll();
+			GameData.diamondCount = CommonUtil.GetDataInt("DiamondCount",20);
+			Interface.DiamondUnlockMotor(GameData.diamondCount - motorData.unLockCost.Value, motorData.motorIndex, null);
+			UI.EventController.instance.CollectDataByType(UI.EventContentType.AddUpCostDiamond,motorData.unLockCost.Value);
+			break;
+		case CostType.Gold:
+			GameData.goldCount = CommonUtil.GetDataInt("GoldCount",500);
+			Interface.GoldUnlockMotor(GameData.goldCount - motorData.unLockCost.Value, motorData.motorIndex, null);
+			UI.EventController.instance.CollectDataByType(UI.EventContentType.AddUpCostGold,motorData.unLockCost.Value);
+			break;
+		case CostType.Yuan:
+		case CostType.MonthCard:
+		//模型直接送
+			GameData.diamondCount = CommonUtil.GetDataInt("DiamondCount",20);
+			Interface.DiamondUnlockMotor(GameData.diamondCount + motorData.handselCost.Value, motorData.motorIndex, null);
+			break;
+		}
+		if(MenuRootController.instance.currentType()!=MenuType.GARAGE)
+		{
+		GameData.isTryToBuyMotor = true;
+		MenuRootController.instance.ShowMenu(MenuType.GARAGE);
+		}
+		DialogRootController.instance.ShowDialog(DialogType.BuySuccess);
+		SoundManager.instance.PlayBuySuccess();
+		
+		StartAnimation();
+	}
+	
+	public void StartAnimation()
+	{
+		GameData.isPlayAnimation = true;
+		
+		MenuRootController.instance.SetUnClickLayer();
+		
+		motorLockTag.ShowUnLockAnimation();
+	}
+	
+	public void EndAnimation()
+	{
+		GameData.isPlayAnimation = false;
+		
+		MenuRootController.instance.SetClickLayer();
+		
+		MenuRootController.instance.ShowMenu(MenuType.MOTOR_VIEW);
+		
+		MotorShowController.instance.ShowMotorFront();
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class FeedBackButton : MonoBehaviour
+{
+
+	void Start ()
+	{
+	
+	}
+	void OnClick()
+	{
+	}
+
+}

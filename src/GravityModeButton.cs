@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class GravityModeButton : MonoBehaviour
+{
+    public GameObject tips;
+	// Use this for initialization
+	void Start ()
+	{
+        if (GameData.clickModeButtonTimes >= 2)
+        {
+            tips.SetActive(false);
+        }
+	}
+	
+	public void OnClick()
+	{
+        MenuRootController.instance.ChangeCurrentType(MenuType.BUTTON_PLAY);
+		GameData.isButtonMode = true;
+        CommonUtil.SetDataBool("isButtonMode", GameData.isButtonMode);
+	    GameData.isTurnLeft = false;
+	    GameData.isTurnRight = false;
+        GameData.clickModeButtonTimes ++;
+        CommonUtil.SetDataInt("clickModeButtonTimes", GameData.clickModeButtonTimes, true);
+        if (GameData.clickModeButtonTimes >= 2)
+        {
+            tips.SetActive(false);
+        }
+
+	}
+}

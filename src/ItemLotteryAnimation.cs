@@ -1,0 +1,53 @@
+using UnityEngine;
+
+public class ItemLotteryAnimation : MonoBehaviour
+{
+    public UIPanel fatherUIPanel;
+
+    public GameObject PrizeBG;
+
+    public GameObject Prize;
+
+    public GameObject ResetTagert;
+    
+    private float originPositonX;
+	void Start () {
+        originPositonX = transform.localPosition.x;
+        PrizeBG.SetActive(false);
+        Prize.SetActive(true);
+	}
+
+    public void StartLottery()
+    {
+        iTween.RotateTo(gameObject, iTween.Hash("y", 90.0f, "islocal", true, "time", 0.5f, "oncomplete","ChangeBG"));
+    }
+
+    private void ChangeBG()
+    {
+        PrizeBG.SetActive(true);
+        Prize.SetActive(false);
+        iTween.RotateTo(gameObject, iTween.Hash("y", 180.0f, "islocal", true, "time", 0.5f, "oncomplete", "MoveCenter"));
+    }
+
+    private void MoveCenter()
+    {
+        iTween.MoveTo(gameObject, iTween.Hash("x", (fatherUIPanel.GetViewSize() / 2.0f).x - 105.0f, "islocal", true, "time", 0.5f, "oncomplete", "ChangeBack"));
+    }
+
+    private void ChangeBack()
+    {
+        iTween.RotateTo(gameObject, iTween.Hash("y", 90.0f, "islocal", true, "time", 0.5f, "oncomplete", "ChangeForward"));
+    }
+
+    private void ChangeForward()
+    {
+        PrizeBG.SetActive(false);
+        Prize.SetActive(true);
+        iTween.RotateTo(gameObject, iTween.Hash("y", 0.0f, "islocal", true, "time", 0.5f, "oncomplete", "MoveBack"));
+    }
+
+    private void MoveBack()
+    {
+        iTween.MoveTo(gameObject, iTween.Hash("x", originPositonX, "islocal", true, "time", 0.5f, "oncompletetarget", ResetTagert, "oncomplete", "AnimationFinished"));
+    }
+}

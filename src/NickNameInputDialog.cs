@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class NickNameInputDialog : MonoBehaviour {
+
+    void Start() {  
+
+    }
+
+    void Update() {
+        
+    }
+}

@@ -1,0 +1,44 @@
+using System;
+
+namespace XLocalization
+{
+
+	/// <summary>
+	/// Holds either a translation key or a fixed text set by assignment from a string; a fixed text
+	/// that is not empty wins.
+	/// </summary>
+	[Serializable]
+	public class StringHelper
+	{
+
+		public string Key;
+
+		private string userValue;
+
+		public override string ToString ()
+		{
+			if (string.IsNullOrEmpty (userValue))
+				return XLocalization.Config.RecoverNewLine ( Translator.Localize(Key));
+			else
+				return userValue;
+		}
+
+		public static implicit operator string (StringHelper strLoc)
+		{
+			if (string.IsNullOrEmpty (strLoc.userValue))
+				return XLocalization.Config.RecoverNewLine ( Translator.Localize(strLoc.Key));
+			else
+				return strLoc.userValue;
+		}
+
+		/// <summary>
+		/// Key stays null here; assigning an empty string later makes the getters look up a null
+		/// key.
+		/// </summary>
+		public static implicit operator StringHelper (string str)
+		{
+			return new StringHelper { userValue = str };
+		}
+
+	}
+}
