@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UI;
 using XLocalization;
-using WellFired;
-using UI.ActiveScreen;
 
 public class BillingManager : MonoBehaviour {
 	
