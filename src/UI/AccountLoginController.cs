@@ -169,7 +169,7 @@ namespace UI
 			
 			if(MenuRootController.instance != null)
 			{
-				MenuRootController.instance.Clear();
+				MenuRootController.instance.ClearMenu();
 			}
 
 			GameData.Clear();

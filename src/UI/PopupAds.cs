@@ -107,7 +107,7 @@ namespace UI
                         DynamicSpreeController.instance.currentSpree = data;
                         // Free bundles are just shown; paid ones go straight to purchase only from
                         // the car dialog position.
-                        if (data.costType == CostType.None)
+                        if (data.costType == SpreeCostType.FreeSpree)
                         {
                             DynamicSpreeController.instance.ShowSpree(data.spreeId, 1);
                         }

@@ -63,6 +63,7 @@ public static class TouchScreen
 	/// <summary>A click reaches a button only while it is enabled: the OnClick messages, then its onClick delegates.</summary>
 	public static void Click(GameObject target)
 	{
+		if (UICamera.eventReceiverMask == 0) { Debug.Writer.WriteLine("touch blocked"); return; }
 		UIButton button = target.GetComponent<UIButton>();
 		if (button != null && !button.isEnabled) { Debug.Writer.WriteLine("disabled " + target.name); return; }
 		target.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);

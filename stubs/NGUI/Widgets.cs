@@ -6,12 +6,21 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
+/// <summary>A handler: a delegate, or a method of a component by name (which a copy points at the copy's component).</summary>
+[Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
 	private readonly Callback callback;
+	public MonoBehaviour target;
+	public string methodName;
 	public EventDelegate(Callback call) { callback = call; }
-	public void Execute() { callback?.Invoke(); }
+	public EventDelegate(MonoBehaviour target, string methodName) { this.target = target; this.methodName = methodName; }
+	public void Execute()
+	{
+		if (target != null) EngineLoop.Call(target, methodName, null);
+		else callback?.Invoke();
+	}
 	public static void Execute(List<EventDelegate> list)
 	{
 		if (list == null) return;
@@ -143,6 +152,12 @@ public class UIBetterGrid : UIGrid
 		}
 	}
 	public void SortBasedOnScrollMovement() { Reposition(); }
+}
+
+/// <summary>Which layers take touches; 0 takes none.</summary>
+public static class UICamera
+{
+	public static int eventReceiverMask = -1;
 }
 
 public static class NGUITools

@@ -204,3 +204,21 @@ namespace UnityEngine
 		public Texture2D texture { get { return new Texture2D(2, 2) { bytes = bytes ?? new byte[0] }; } }
 	}
 }
+
+namespace UnityEngine
+{
+	/// <summary>A sound is only its name: there is no audio device.</summary>
+	public class AudioClip : Object { }
+
+	/// <summary>Keeps what it was told to play; nothing is heard.</summary>
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public bool loop;
+		public bool isPlaying { get; private set; }
+		public void Play() { isPlaying = clip != null; }
+		public void PlayOneShot(AudioClip sound) { }
+		public void Pause() { isPlaying = false; }
+		public void Stop() { isPlaying = false; }
+	}
+}

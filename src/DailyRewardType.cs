@@ -1,0 +1,8 @@
+/// <summary>
+/// What a daily login reward gives.
+/// </summary>
+public enum DailyRewardType
+{
+	Gold,
+	Diamond
+}

@@ -1,0 +1,42 @@
+/// <summary>
+/// The dialog panels under DialogRootController; None is what CurrentType answers with no dialog open.
+/// </summary>
+public enum DialogType
+{
+	None,
+	BuyWait,
+	BuyFail,
+	BuySuccess,
+	Exit,
+	Confirm,
+	DiamondDeficiency,
+	GoldDeficiencyByMoney,
+	PropDeficiency,
+	MissileBuy,
+	DiamondPromoComingSoon,
+	NoConnection,
+	RevicedMonth,
+	FunctionTip,
+	FunctionLock,
+	EditUserNickname,
+	Timeout,
+	NoneOfComp,
+	ExchangeInput,
+	ExchangeReward,
+	ExchangeCompetitionReward,
+	GetReward,
+	RepeatLoginDialog,
+	EventCenter,
+	NoneOfEventInfo,
+	NoticeInfo,
+	PopAds,
+	DynamicSpree,
+	DynamicFreeSpree,
+	SpreeSuccess,
+	BigSpree,
+	ValueSpree,
+	LotteryGetMotorDialog,
+	LotteryAward,
+	Reward,
+	Rank
+}

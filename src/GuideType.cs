@@ -1,0 +1,10 @@
+/// <summary>
+/// The steps of the tutorial guide.
+/// </summary>
+public enum GuideType
+{
+	UPDATE_MOTOR,
+	END_UPDATE_MOTOR,
+	START_SELECT_WEAPON,
+	FINISH
+}

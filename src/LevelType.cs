@@ -1,0 +1,15 @@
+/// <summary>
+/// The kind of a race.
+/// </summary>
+public enum LevelType
+{
+	Classic,
+	Fence,
+	Knockout,
+	Guide,
+	Competition,
+	CompetitionClassic,
+	CompetitionFence,
+	MultiplayerClassic,
+	MultiplayerKnockout
+}

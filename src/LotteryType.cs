@@ -1,0 +1,8 @@
+/// <summary>
+/// The two lotteries.
+/// </summary>
+public enum LotteryType
+{
+	GoldLottery,
+	DiamondLottery
+}

@@ -1,0 +1,31 @@
+/// <summary>
+/// The menu panels under MenuRootController, one child panel each.
+/// </summary>
+public enum MenuType
+{
+	MAIN,
+	LEVEL,
+	LEVEL_INFO,
+	GARAGE,
+	MOTOR_VIEW,
+	MOTOR_UPDATE,
+	WEAPON,
+	PROP,
+	START_LOAD,
+	PLAY,
+	BUTTON_PLAY,
+	PAUSE,
+	OVER,
+	STORE,
+	USER_CENTER,
+	MISSION,
+	LOTTERY,
+	COMPETITIONSUMMARY,
+	COMPETITIONDETAILS,
+	COMPETITIONLIST,
+	END_COMP,
+	MUILTY_PLAYER,
+	MATCH_PALYER,
+	MUITYPLAY_RANK,
+	MUITYPLAY_RECORD
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// A mission tier's state, saved as its number.
+/// </summary>
+public enum MissionState
+{
+	Undone,
+	Done,
+	Received
+}

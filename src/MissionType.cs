@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether a mission counts all time or today only.
+/// </summary>
+public enum MissionType
+{
+	Add_Up,
+	Daily
+}
