@@ -10,6 +10,7 @@ public class CompetitionSummaryController : MonoBehaviour
 
 	public LevelData compLevel;
 	public ShowCompetitionDetailButton[] slots;
+	public GetCompetitionRewardButton[] rewardButtons;
 	public UILabel labNewCount;
 
 	void Awake()
@@ -31,5 +32,18 @@ public class CompetitionSummaryController : MonoBehaviour
 			}
 		}
 		labNewCount.text = CompetitionController.instance.GetNewCompCount().ToString();
+		// 已结束比赛的奖励
+		FinishedCompetition[] finished = CompetitionController.instance.finishedCompetitions;
+		for (int i = 0; i < rewardButtons.Length; i++)
+		{
+			bool hasReward = finished != null && i < finished.Length;
+			rewardButtons[i].gameObject.SetActive(hasReward);
+			if (hasReward)
+			{
+				rewardButtons[i]._data = finished[i];
+				rewardButtons[i].rewardIndex = i;
+				rewardButtons[i].UpdateInfo();
+			}
+		}
 	}
 }

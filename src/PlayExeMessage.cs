@@ -12,6 +12,7 @@ public class PlayExeMessage : MonoBehaviour
 	public static PlayExeMessage instance;
 
 	public GameObject endBoard;
+	public UI.MultiplayRewardItem[] multiRewardItems;
 	public SeasonShowController seasonController;
 	public float nitroTime = 3f;
 	public float shieldTime = 20f;

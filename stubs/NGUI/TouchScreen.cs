@@ -104,8 +104,8 @@ public static class TouchScreen
 	private static string Describe(Component c)
 	{
 		if (c is Behaviour b && !b.enabled) return null;
-		if (c is UILabel label) return label.text.Replace("\r", "").Replace("\n", "\\n");
-		if (c is UISprite sprite) return sprite.spriteName;
+		if (c is UILabel label) return label.text.Length == 0 ? null : label.text.Replace("\r", "").Replace("\n", "\\n");
+		if (c is UISprite sprite) return sprite.spriteName.Length == 0 ? null : sprite.spriteName;
 		if (c is UITexture texture) return texture.mainTexture != null ? "texture " + texture.mainTexture.name : "no texture";
 		if (c is UIToggle toggle) return toggle.value ? "on" : "off";
 		if (c is UIInput input) return "[" + input.value + "]";
