@@ -311,7 +311,7 @@ public static partial class SceneBuilder
 		ClickComp<FeedBackButton>(user, "FeedBackButton", "Feedback");
 		ClickComp<MoreButton>(user, "MoreButton", "More games");
 		ClickComp<LogoutButton>(user, "LogoutButton", "Log out");
-		Button(user, "BindingButton", () => AccountLoginController.instance.ShowBindingDialog(), "Bind email");
+		Button(user, "BindEmailButton", () => AccountLoginController.instance.ShowBindingDialog(), "Bind email");
 	}
 	#endregion
 

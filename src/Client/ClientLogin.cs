@@ -37,6 +37,7 @@ namespace Client
 				return;
 			}
 			login.ShowLoading(true);
+			isGetLoginData = false;
 
 			GameData.Load();
 			GameData.isAutoLogin = true;

@@ -80,13 +80,13 @@ public static class TouchScreen
 		return go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name;
 	}
 
-	/// <summary>An active object by its path from the scene root, or by its name when that is unique.</summary>
+	/// <summary>An active object by its path from the scene root, or by its name (or the end of its path) when that is unique.</summary>
 	public static GameObject Find(string pathOrName)
 	{
 		List<GameObject> active = Active().ToList();
 		GameObject byPath = active.FirstOrDefault(g => PathOf(g) == pathOrName);
 		if (byPath != null) return byPath;
-		List<GameObject> named = active.Where(g => g.name == pathOrName).ToList();
+		List<GameObject> named = active.Where(g => g.name == pathOrName || PathOf(g).EndsWith("/" + pathOrName)).ToList();
 		return named.Count == 1 ? named[0] : null;
 	}
 

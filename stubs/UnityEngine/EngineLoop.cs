@@ -35,9 +35,17 @@ namespace UnityEngine
 		internal static void Register(GameObject go) { scene.Add(go); }
 		internal static IEnumerable<GameObject> SceneObjects() { return scene.Where(g => !g.destroyed).ToList(); }
 
-		/// <summary>Builds the scene with nothing woken, fills what a saved scene would hold, then wakes it.</summary>
+		/// <summary>
+		/// Drops the scene there was, builds the new one with nothing woken, fills what a saved scene
+		/// would hold, then wakes it.
+		/// </summary>
 		public static void LoadScene(Action build)
 		{
+			foreach (GameObject go in scene.Where(g => g.transform.parent == null && !g.keepOnLoad).ToList()) DestroyNow(go);
+			invokes.Clear();
+			routines.Clear();
+			later.Clear();
+			pendingDestroy.Clear();
 			sceneBuilder = build;
 			loading = true;
 			prefabs.Clear();
@@ -163,7 +171,6 @@ namespace UnityEngine
 			if (reloadPending)
 			{
 				reloadPending = false;
-				foreach (GameObject go in scene.Where(g => g.transform.parent == null && !g.transform.root.gameObject.keepOnLoad).ToList()) DestroyNow(go);
 				LoadScene(sceneBuilder);
 			}
 		}

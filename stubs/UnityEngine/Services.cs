@@ -201,7 +201,7 @@ namespace UnityEngine
 			if (path != null && File.Exists(path)) bytes = File.ReadAllBytes(path);
 			else error = path == null ? "Could not resolve host" : "Couldn't open file " + path;
 		}
-		public Texture2D texture { get { return new Texture2D(2, 2) { bytes = bytes ?? new byte[0] }; } }
+		public Texture2D texture { get { return new Texture2D(2, 2) { bytes = bytes ?? new byte[0], name = System.IO.Path.GetFileName(url) }; } }
 	}
 }
 
