@@ -66,19 +66,19 @@ public class BuyMotorButton : MonoBehaviour
 	public void CostSuccess()
 	{
 		DialogRootController.instance.CloseDialog();
-		TalkingDataAnalytics.ItemPurchase(Translator.Localize("COMMONUTIL_53") +motorData.motorName,1,motorData.unLockCost);
+		TalkingDataAnalytics.ItemPurchase(Translator.Localize("COMMONUTIL_53") +motorData.motorName,1,currentCost);
 		switch(currentCost.type)
 		{
 		case CostType.Diamond:
 		case CostType.Lottery:
 			DiamondBuyQueue.instance.RemoveAll();
 			GameData.diamondCount = CommonUtil.GetDataInt("DiamondCount",20);
-			Interface.DiamondUnlockMotor(GameData.diamondCount - motorData.unLockCost.Value, motorData.motorIndex, null);
+			Interface.DiamondUnlockMotor(GameData.diamondCount - currentCost.Value, motorData.motorIndex, null);
 			UI.EventController.instance.CollectDataByType(UI.EventContentType.AddUpCostDiamond,motorData.unLockCost.Value);
 			break;
 		case CostType.Gold:
 			GameData.goldCount = CommonUtil.GetDataInt("GoldCount",500);
-			Interface.GoldUnlockMotor(GameData.goldCount - motorData.unLockCost.Value, motorData.motorIndex, null);
+			Interface.GoldUnlockMotor(GameData.goldCount - currentCost.Value, motorData.motorIndex, null);
 			UI.EventController.instance.CollectDataByType(UI.EventContentType.AddUpCostGold,motorData.unLockCost.Value);
 			break;
 		case CostType.Yuan:

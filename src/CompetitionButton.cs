@@ -71,7 +71,7 @@ public class CompetitionButton : MonoBehaviour {
 					}
 					else
 					{
-						OnClick();//保证取到新的比赛数据
+						EnterCompSummary(afterEnter);//保证取到新的比赛数据
 					}
 				}
 				else{

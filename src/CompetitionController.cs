@@ -107,7 +107,7 @@ public class CompetitionController:MonoBehaviour
 		compLevelData.isReverse = data.actDirection == 1;
 		compLevelData.spawnIndex = data.actDirection;
 
-		compLevelData.levelType = data.actModel == 1 ? LevelType.CompetitionFence : LevelType.Competition;
+		compLevelData.levelType = data.actModel == 1 ? LevelType.CompetitionFence : LevelType.CompetitionClassic;
 
 		// Fence mode is a solo run with no AI and one player per entry; the other mode fills eight
 		// players.

@@ -21,14 +21,14 @@ public class CostInfo
     public static int DiamondToGold = 80;
 
     /// <summary>
-    /// For Yuan costs the price comes from moneyValue "a#b": a is used for PayWay.OTHER and b for
-    /// other pay ways. For example, "99#1500" gives 99 or 1500. Other types return value.
+    /// For Yuan and MonthCard costs the price comes from moneyValue "a#b": a is used for PayWay.OTHER
+    /// and b for other pay ways. For example, "99#1500" gives 99 or 1500. Other types return value.
     /// </summary>
     public int Value
     {
         get
         {
-            if (type == CostType.Yuan)
+            if (type == CostType.Yuan || type == CostType.MonthCard)
             {
                 if (string.IsNullOrEmpty(moneyValue))
                 {
@@ -80,6 +80,8 @@ public class CostInfo
         {
             value1 = 0;
             value2 = 0;
+            // A price with no '#' is a plain value, such as a diamond price.
+            int.TryParse(valueStr, out value);
             return;
         }
         value1 = int.Parse(values[0]);

@@ -194,9 +194,16 @@ public static class Interface
 		PostSave("SaveUser", data, onDone);
 	}
 
+	/// <summary>
+	/// A recharge brings on the purchase that waited for diamonds.
+	/// </summary>
 	public static void DiamondChange(int newDiamond, bool isRecharge, Action<bool> onDone = null)
 	{
 		SetDiamond(newDiamond);
+		if (isRecharge)
+		{
+			DiamondBuyQueue.instance.ExecuteNext();
+		}
 		JObject data = Balances();
 		data["isRecharge"] = isRecharge;
 		PostSave("SaveUser", data, onDone);

@@ -7,7 +7,6 @@ public enum LevelType
 	Fence,
 	Knockout,
 	Guide,
-	Competition,
 	CompetitionClassic,
 	CompetitionFence,
 	MultiplayerClassic,

@@ -28,13 +28,20 @@ public class MenuRootController : MonoBehaviour
 				menus[type] = child.gameObject;
 			}
 		}
-		// 初始化各界面的单例
-		foreach (StartBoard board in GetComponentsInChildren<StartBoard>(true)) board.Init();
-		foreach (PropSelectedInfo info in GetComponentsInChildren<PropSelectedInfo>(true)) info.Init();
-		foreach (RandomProp prop in GetComponentsInChildren<RandomProp>(true)) prop.Init();
-		foreach (BuyMotorButton button in GetComponentsInChildren<BuyMotorButton>(true)) button.Init();
-		foreach (StoreBoardController store in GetComponentsInChildren<StoreBoardController>(true)) store.Init();
-		foreach (DiamondBuyQueue queue in GetComponentsInChildren<DiamondBuyQueue>(true)) queue.Init();
+		InitScreens(gameObject);
+	}
+
+	/// <summary>
+	/// 初始化界面的单例: the screen shown last holds them.
+	/// </summary>
+	private static void InitScreens(GameObject root)
+	{
+		foreach (StartBoard board in root.GetComponentsInChildren<StartBoard>(true)) board.Init();
+		foreach (PropSelectedInfo info in root.GetComponentsInChildren<PropSelectedInfo>(true)) info.Init();
+		foreach (RandomProp prop in root.GetComponentsInChildren<RandomProp>(true)) prop.Init();
+		foreach (BuyMotorButton button in root.GetComponentsInChildren<BuyMotorButton>(true)) button.Init();
+		foreach (StoreBoardController store in root.GetComponentsInChildren<StoreBoardController>(true)) store.Init();
+		foreach (DiamondBuyQueue queue in root.GetComponentsInChildren<DiamondBuyQueue>(true)) queue.Init();
 	}
 
 	public MenuType currentType()
@@ -123,6 +130,7 @@ public class MenuRootController : MonoBehaviour
 		hasMenu = true;
 		if (menus.ContainsKey(type))
 		{
+			InitScreens(menus[type]);
 			menus[type].SetActive(true);
 		}
 	}

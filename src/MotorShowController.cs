@@ -132,5 +132,17 @@ public class MotorShowController : MonoBehaviour
 	private void EndMove()
 	{
 		IsMoving = false;
+		if (UI.StartBoard.instance == null || !UI.StartBoard.instance.gameObject.activeInHierarchy)
+		{
+			return;
+		}
+		if (MenuRootController.instance.currentType() == MenuType.GARAGE)
+		{
+			UI.StartBoard.instance.UpdateGarageBoard();
+		}
+		else if (MenuRootController.instance.currentType() == MenuType.MOTOR_UPDATE)
+		{
+			UI.StartBoard.instance.UpdateMotorUpdateBoard();
+		}
 	}
 }

@@ -37,7 +37,7 @@ public class StoreBoardController : MonoBehaviour {
         
     }
 
-    void OnStart()
+    void Start()
     {
         payToggles[0].value = true;
         payToggles[1].value = false;

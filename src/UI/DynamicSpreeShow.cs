@@ -66,6 +66,7 @@ namespace UI{
 			if (_data == null) {
 				return;
 			}
+			DynamicSpreeController.instance.currentSpree = _data;
 			DynamicSpreeController.instance.TryBuySpree(_data);
 		}
 

@@ -19,7 +19,7 @@ namespace UI
 
         private void OnEnable()
         {
-            _data = DynamicGoldController.instance.GetGoldDataByNeedCount(ShortDiamond);
+            _data = DynamicGoldController.instance.GetGoldDataByNeedCount(GoldDeficiencyDialog.ShortGold);
 
             // Caps the offer at MaxPayValue by falling back to the pack priced at or above that
             // limit.

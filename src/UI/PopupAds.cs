@@ -109,7 +109,7 @@ namespace UI
                         // the car dialog position.
                         if (data.costType == SpreeCostType.FreeSpree)
                         {
-                            DynamicSpreeController.instance.ShowSpree(data.spreeId, 1);
+                            DialogRootController.instance.ShowDialog(DialogType.DynamicSpree);
                         }
                         else
                         {
@@ -119,7 +119,7 @@ namespace UI
                                     DynamicSpreeController.instance.TryBuySpree(data);
                                     break;
                                 default:
-                                    DynamicSpreeController.instance.ShowSpree(data.spreeId, 1);
+                                    DialogRootController.instance.ShowDialog(DialogType.DynamicSpree);
                                     break;
                             }
                         }

@@ -33,7 +33,11 @@ public static class TouchScreen
 		switch (words[0])
 		{
 			case "click": Click(target); break;
-			case "press": Input.SetMouse(true); target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver); break;
+			case "press":
+				float dx;
+				Input.SetMouse(true, words.Length > 2 && float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out dx) ? dx : 0f);
+				target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+				break;
 			case "release": Input.SetMouse(false); target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver); break;
 			case "type":
 				UIInput input = target.GetComponent<UIInput>();

@@ -41,9 +41,12 @@ namespace UnityEngine
 
 		/// <summary>The touch screen: a key is down for one frame, then up for the next.</summary>
 		public static void PressKey(KeyCode key) { down.Add(key); }
-		public static void SetMouse(bool held) { mouseDown = held && !mouseHeld; mouseHeld = held; }
+		private static float drag;
+		/// <summary>The touch screen: a finger down (moving dx a frame while held) or up.</summary>
+		public static void SetMouse(bool held, float dx = 0f) { mouseDown = held && !mouseHeld; mouseHeld = held; drag = held ? dx : 0f; }
 		internal static void EndFrame()
 		{
+			if (mouseHeld) mousePosition.x += drag;
 			up.Clear();
 			up.UnionWith(down);
 			down.Clear();
