@@ -85,7 +85,9 @@ public class PlayExeMessage : MonoBehaviour
 		GameData.selectedProp = props;
 
 		List<float> opponents = new List<float>();
-		int players = level.levelType == LevelType.Fence || level.levelType == LevelType.CompetitionFence ? 1 : Mathf.Max(1, level.playerCount[0]);
+		bool isMultiplayer = level.levelType == LevelType.MultiplayerClassic || level.levelType == LevelType.MultiplayerKnockout;
+		int players = level.levelType == LevelType.Fence || level.levelType == LevelType.CompetitionFence ? 1
+			: isMultiplayer ? GameData.MuityplayerInfos.Length : Mathf.Max(1, level.playerCount[0]);
 		for (int i = 1; i < players; i++)
 		{
 			int aiLevel = level.aiInfos != null && i - 1 < level.aiInfos.Length ? level.aiInfos[i - 1].aiLevel : i % 5;
@@ -198,6 +200,10 @@ public class PlayExeMessage : MonoBehaviour
 			case LevelType.Fence:
 				GrantLevelReward();
 				break;
+			case LevelType.MultiplayerClassic:
+			case LevelType.MultiplayerKnockout:
+				SetMultiplayerResult(rank);
+				break;
 		}
 		raceMenu = MenuRootController.instance.currentType();
 		MenuRootController.instance.ClearMenu();
@@ -237,6 +243,34 @@ public class PlayExeMessage : MonoBehaviour
 			UnLockLevel(next);
 		}
 		AllMissionsController.instance.UpdateAllMissions();
+	}
+
+	/// <summary>
+	/// 多人比赛结果: each racer's rank and time (racer i is MuityplayerInfos[i], the player first),
+	/// and the rewards of the player's rank, granted and shown.
+	/// </summary>
+	private void SetMultiplayerResult(int rank)
+	{
+		List<RaceTrack.Racer> order = track.Order();
+		for (int i = 0; i < GameData.MuityplayerInfos.Length && i < track.racers.Count; i++)
+		{
+			RaceTrack.Racer racer = track.racers[i];
+			GameData.MuityplayerInfos[i].Rank = racer == track.player ? rank : racer.eliminated ? order.Count + 1 + i : order.IndexOf(racer) + 1;
+			GameData.MuityplayerInfos[i].Time = racer.finished ? racer.finishTime : track.time;
+		}
+		List<MultiRewardData> rewards = UI.MuiltyplayerController.instance.GetRewardList(level.levelType, rank) ?? new List<MultiRewardData>();
+		for (int i = 0; i < multiRewardItems.Length; i++)
+		{
+			multiRewardItems[i].gameObject.SetActive(i < rewards.Count);
+			if (i < rewards.Count)
+			{
+				multiRewardItems[i].Name.text = rewards[i].name;
+				multiRewardItems[i].Icon.spriteName = rewards[i].icon;
+				multiRewardItems[i].Count.text = "x" + rewards[i].count;
+				CommonUtil.setLocalRewardByType(rewards[i].type == MultiRewardType.Prop_AddNitrogen ? 13 : (int)rewards[i].type, rewards[i].count);
+			}
+		}
+		Interface.GoldChange(GameData.goldCount, false);
 	}
 
 	/// <summary>

@@ -1,9 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// The start button of the level info, garage and prop screens: level info leads to the garage,
-/// the garage to the props (or to matchmaking for a multiplayer level, or to the levels when none
-/// is chosen), and the props to the race.
+/// The start button of the level info, garage, competition and prop screens: level info leads to
+/// the garage, the garage and a competition's details to the props (or to matchmaking for a
+/// multiplayer level, or to the levels when none is chosen), the props to the race, and a race's
+/// result to the same race again.
 /// </summary>
 public class StartGameButton : MonoBehaviour
 {
@@ -15,6 +16,7 @@ public class StartGameButton : MonoBehaviour
 				MenuRootController.instance.ShowMenu(MenuType.GARAGE);
 				break;
 			case MenuType.GARAGE:
+			case MenuType.COMPETITIONDETAILS:
 			case MenuType.MOTOR_UPDATE:
 			case MenuType.MOTOR_VIEW:
 				LevelData level = GameData.selectedLevel;
@@ -32,6 +34,8 @@ public class StartGameButton : MonoBehaviour
 				}
 				break;
 			case MenuType.PROP:
+			case MenuType.END_COMP:
+			case MenuType.OVER:
 				MenuRootController.instance.ShowMenu(MenuType.START_LOAD);
 				break;
 		}

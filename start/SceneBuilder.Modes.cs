@@ -34,7 +34,10 @@ public static partial class SceneBuilder
 		points.points = new UISprite[GameData.MotorCount];
 		GameObject pointRow = Obj(details, "MotorIndexPoints");
 		for (int i = 0; i < points.points.Length; i++) points.points[i] = Sprite(pointRow, "Point" + i, "Point_Normal");
-		Comp<CompetitionDetailLeftPartController>(details);
+		CompetitionDetailLeftPartController left = Comp<CompetitionDetailLeftPartController>(details);
+		left.top = Comp<UIWidget>(left.gameObject, "top").gameObject;
+		left.center = Comp<UIWidget>(left.gameObject, "center").gameObject;
+		left.bottom = Comp<UIWidget>(left.gameObject, "bottom").gameObject;
 		MotorViewButton view = ClickComp<MotorViewButton>(details, "CompetitionMotorView", "Motor");
 		view.rootController = menuRoot.GetComponent<MenuRootController>();
 		view.showController = game.GetComponentsInChildren<MotorShowController>(true)[0];
@@ -181,8 +184,8 @@ public static partial class SceneBuilder
 		Button(lottery, "ShowGoldLotteryButton", tabs, "ShowGold", "Gold lottery");
 		Button(lottery, "ShowDiamondLotteryButton", tabs, "ShowDiamond", "Diamond lottery");
 		LotteryController controller = game.GetComponentsInChildren<LotteryController>(true)[0];
-		LotteryStartButton[] gold = { LotteryStart(pages[1], "GoldLotteryOne", controller, Cost(CostType.Gold, 1000), 1, false),
-			LotteryStart(pages[1], "GoldLotteryTen", controller, Cost(CostType.Gold, 9000), 10, false) };
+		LotteryStartButton[] gold = { LotteryStart(pages[1], "GoldLotteryOne", controller, Cost(CostType.Gold, 500), 1, false),
+			LotteryStart(pages[1], "GoldLotteryTen", controller, Cost(CostType.Gold, 4500), 10, false) };
 		LotteryStartButton[] diamond = { LotteryStart(pages[0], "DiamondLotteryOne", controller, Cost(CostType.Diamond, 20), 1, true),
 			LotteryStart(pages[0], "DiamondLotteryTen", controller, Cost(CostType.Diamond, 180), 10, true) };
 		GameObject results = dialogs[DialogType.LotteryAward];

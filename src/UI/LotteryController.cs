@@ -5,8 +5,8 @@ using UnityEngine;
 namespace UI
 {
 	/// <summary>
-	/// Pays for a draw, grants what it drew and opens the results. A single draw is free once the
-	/// server's free hours have passed since the last one of its kind.
+	/// Takes a draw's price, grants what it drew and opens the results; the time of the last draw
+	/// of each kind is kept for the lottery button's free-draw mark.
 	/// </summary>
 	public class LotteryController : MonoBehaviour
 	{
@@ -21,33 +21,20 @@ namespace UI
 
 		public void CalculatAward(CostInfo cost)
 		{
-			bool isGold = cost.type == CostType.Gold;
-			if (!IsFree(isGold) || lotteryAwardDatas.Count != 1)
+			long now = UIInfo.ConvertDateTimeLong(DateTime.Now);
+			if (cost.type == CostType.Gold)
 			{
-				if (isGold)
-				{
-					Interface.GoldChange(CommonUtil.GetDataInt("GoldCount", 500) - cost.Value, false);
-					EventController.instance.CollectDataByType(EventContentType.AddUpCostGold, cost.Value);
-				}
-				else
-				{
-					Interface.DiamondChange(CommonUtil.GetDataInt("DiamondCount", 20) - cost.Value, false);
-					EventController.instance.CollectDataByType(EventContentType.AddUpCostDiamond, cost.Value);
-				}
+				Interface.GoldChange(CommonUtil.GetDataInt("GoldCount", 500) - cost.Value, false);
+				EventController.instance.CollectDataByType(EventContentType.AddUpCostGold, cost.Value);
+				UserAllInfo.allInfo.lastGoldLotteryTime = now;
+				CommonUtil.SetDataLong("LastGoldLotteryTime", now);
 			}
-			if (lotteryAwardDatas.Count == 1)
+			else
 			{
-				long now = UIInfo.ConvertDateTimeLong(DateTime.Now);
-				if (isGold)
-				{
-					UserAllInfo.allInfo.lastGoldLotteryTime = now;
-					CommonUtil.SetDataLong("LastGoldLotteryTime", now);
-				}
-				else
-				{
-					UserAllInfo.allInfo.lastDiamondLotteryTime = now;
-					CommonUtil.SetDataLong("LastDiamondLotteryTime", now);
-				}
+				Interface.DiamondChange(CommonUtil.GetDataInt("DiamondCount", 20) - cost.Value, false);
+				EventController.instance.CollectDataByType(EventContentType.AddUpCostDiamond, cost.Value);
+				UserAllInfo.allInfo.lastDiamondLotteryTime = now;
+				CommonUtil.SetDataLong("LastDiamondLotteryTime", now);
 			}
 			foreach (LotteryAwardData award in lotteryAwardDatas)
 			{
@@ -55,16 +42,6 @@ namespace UI
 			}
 			Interface.GoldChange(GameData.goldCount, false);
 			DialogRootController.instance.ShowDialog(DialogType.LotteryAward);
-		}
-
-		/// <summary>
-		/// Whether the next single draw of that kind is free.
-		/// </summary>
-		public bool IsFree(bool isGold)
-		{
-			long last = isGold ? UserAllInfo.allInfo.lastGoldLotteryTime : UserAllInfo.allInfo.lastDiamondLotteryTime;
-			float hours = isGold ? FunctionSwitchController.instance.FreeGoldLotteryTime : FunctionSwitchController.instance.FreeDiamondLotteryTime;
-			return last <= 0 || (DateTime.Now - UIInfo.GetTime(last)).TotalSeconds >= hours * 3600f;
 		}
 
 		/// <summary>

@@ -1,7 +1,7 @@
 // Stand-in for the game's server: takes each request that the game's WebManager posts (an action
 // and a JSON body) and answers with the codes and JSON shapes the game parses. Players, accounts,
 // verification codes, orders, competition results, claims and contact details are kept in memory;
-// the catalogue (switches, notices, events, bundles, ads, competitions, gift codes, multiplayer
+// a player's nickname is the name of the email account, so guests have none; the catalogue (switches, notices, events, bundles, ads, competitions, gift codes, multiplayer
 // rewards, AI players, leaderboard players) is seeded from ServerSeed.json beside the program.
 using System;
 using System.Collections.Generic;
@@ -112,12 +112,14 @@ public static class GameServer
 				owner = PlayerOf("account-" + account);
 				owner.account = account;
 				owner.password = (string)req["password"];
+				owner.nickname = account.Split('@')[0];
 				accounts[account] = owner.username;
 				return WithUser(Ok, owner);
 			case "BindingAccount":
 				if (owner != null) return Code(Exists);
 				p.account = account;
 				p.password = (string)req["password"];
+				p.nickname = account.Split('@')[0];
 				accounts[account] = p.username;
 				return WithUser(Ok, p);
 			case "GetVerificationCode":
