@@ -29,6 +29,14 @@ public static partial class SceneBuilder
 
 		GameObject details = menus[MenuType.COMPETITIONDETAILS];
 		TopBoard(details);
+		// The list button wakes before the left part, which asks it whether the leaderboard was open.
+		ShowCompetitionListButton list = ClickComp<ShowCompetitionListButton>(details, "ShowCompetitionListButton", "Leaderboard");
+		list.rankPanel = Obj(details, "CompetitionRank", false);
+		UIWidget content = list.rankPanel.AddComponent<UIWidget>();
+		content.tag = "CompetitionListContent";
+		content.width = 600;
+		CompetitionListController rankList = Comp<CompetitionListController>(list.rankPanel);
+		rankList.grid = Comp<UIBetterGrid>(rankList.gameObject, "grid").gameObject;
 		Comp<CompetitionDitailsController>(details);
 		MotorIndexPoints points = Comp<MotorIndexPoints>(game);
 		points.points = new UISprite[GameData.MotorCount];
@@ -42,9 +50,6 @@ public static partial class SceneBuilder
 		view.rootController = menuRoot.GetComponent<MenuRootController>();
 		view.showController = game.GetComponentsInChildren<MotorShowController>(true)[0];
 		Comp<TopMotorInfoController>(details, "CompetitionMotorInfo");
-		ShowCompetitionListButton list = ClickComp<ShowCompetitionListButton>(details, "ShowCompetitionListButton", "Leaderboard");
-		list.rankPanel = Obj(details, "CompetitionRank", false);
-		Comp<CompetitionListController>(list.rankPanel);
 		ClickComp<StartGameButton>(details, "CompetitionStartButton", "Race");
 
 		GameObject end = menus[MenuType.END_COMP];
@@ -59,7 +64,7 @@ public static partial class SceneBuilder
 		ClickComp<ExchangeInputOKButton>(input, "ExchangeOKButton", "Redeem");
 		Close(input, "Cancel");
 		GameObject reward = dialogs[DialogType.ExchangeReward];
-		Comp<ExchangeRewardDialog>(reward);
+		Comp<ExchangeRewardDialog>(reward).grid = Comp<UIBetterGrid>(reward, "RewardGrid").gameObject;
 		Close(reward);
 		GameObject contact = dialogs[DialogType.ExchangeCompetitionReward];
 		ClickComp<ExchangeRewardInputOKButton>(contact, "ContactOKButton", "Send");
@@ -359,8 +364,9 @@ public static partial class SceneBuilder
 	private static void BuildPrefabs()
 	{
 		prefabObjects.Clear();
-		Prefab<CompetitionListItem>("CompetitionListItem");
+		Prefab<CompetitionListItem>("CompetitionListItem").gameObject.AddComponent<UIWidget>();
 		RewardItemPrefab reward = Prefab<RewardItemPrefab>("RewardItemPrefab");
+		reward.gameObject.AddComponent<UIWidget>();
 		reward.background = new UIWidget[] { Sprite(reward.gameObject, "Background0", string.Empty), Sprite(reward.gameObject, "Background1", string.Empty) };
 		Prefab<FinishedRewardItem>("CompetitionFinishGiftItem");
 		Prefab<ChildContent>("ChildContent");

@@ -93,8 +93,15 @@ public class UIButton : MonoBehaviour
 
 public class UIInput : MonoBehaviour
 {
-	public string value = string.Empty;
 	public UILabel label;
+	private string text = string.Empty;
+
+	/// <summary>The typed text, which the input's label shows.</summary>
+	public string value
+	{
+		get { return text; }
+		set { text = value ?? string.Empty; if (label != null) label.text = text; }
+	}
 }
 
 public class UIToggle : MonoBehaviour

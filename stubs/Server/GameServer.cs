@@ -209,21 +209,21 @@ public static class GameServer
 	/// <summary>The server's clock runs with the game's: from when the program started.</summary>
 	private static long Now { get { return startTime + (long)UnityEngine.Time.realtimeSinceStartup; } }
 
-	/// <summary>Event times in the seed are hours from now.</summary>
+	/// <summary>Event times in the seed are hours from the server's start.</summary>
 	private static JArray Events()
 	{
 		JArray events = new JArray();
 		foreach (JObject e in Seed["events"])
 		{
 			JObject copy = (JObject)e.DeepClone();
-			copy["startTime"] = Now + (long)((float)e["startHours"] * 3600);
-			copy["finishTime"] = Now + (long)((float)e["finishHours"] * 3600);
+			copy["startTime"] = startTime + (long)((float)e["startHours"] * 3600);
+			copy["finishTime"] = startTime + (long)((float)e["finishHours"] * 3600);
 			events.Add(copy);
 		}
 		return events;
 	}
 
-	/// <summary>Competitions end a number of hours from now (negative: already finished).</summary>
+	/// <summary>Competitions end a number of hours after the server's start.</summary>
 	private static List<JObject> Competitions(Player p)
 	{
 		List<JObject> list = new List<JObject>();
@@ -231,8 +231,9 @@ public static class GameServer
 		{
 			JObject copy = (JObject)comp.DeepClone();
 			copy.Remove("results");
-			copy["finishTime"] = Now + (long)((float)comp["finishHours"] * 3600);
-			copy["isFinish"] = (float)comp["finishHours"] <= 0 ? 1 : 0;
+			long finishTime = startTime + (long)((float)comp["finishHours"] * 3600);
+			copy["finishTime"] = finishTime;
+			copy["isFinish"] = Now >= finishTime ? 1 : 0;
 			Dictionary<string, Result> entries = results[(int)comp["actId"]];
 			copy["playerNum"] = entries.Count;
 			copy["isFirst"] = entries.Count > 0 && entries.Values.Min(r => r.recordTime) == (entries.ContainsKey(p.username) ? entries[p.username].recordTime : -1) ? 1 : 0;
@@ -268,7 +269,7 @@ public static class GameServer
 			int actId = (int)comp["actId"];
 			List<KeyValuePair<string, Result>> ordered = Ordered(actId);
 			int rank = ordered.FindIndex(r => r.Key == p.username) + 1;
-			if ((float)comp["finishHours"] > 0 || rank == 0) continue;
+			if (Now < startTime + (long)((float)comp["finishHours"] * 3600) || rank == 0) continue;
 			finished.Add(new JObject { { "actId", actId }, { "actMap", comp["actMap"] }, { "actName", comp["actName"] }, { "isGetReward", p.claimed.Contains(actId) } });
 			float time = ordered[rank - 1].Value.recordTime;
 			foreach (JObject award in comp["award"])

@@ -28,13 +28,14 @@ namespace UnityEngine
 		internal static void Fill(List<GameObject> scene, List<GameObject> prefabs)
 		{
 			List<Component> placedScene = scene.SelectMany(g => g.components).ToList();
-			Queue<Component> work = new Queue<Component>(placedScene.Concat(prefabs.SelectMany(g => g.components)));
+			List<Component> placedPrefabs = prefabs.SelectMany(g => g.components).ToList();
+			Queue<Component> work = new Queue<Component>(placedScene.Concat(placedPrefabs));
 			while (work.Count > 0)
 			{
 				Component c = work.Dequeue();
 				if (c is Transform) continue;
-				IEnumerable<Component> space = c.gameObject.transform.root.gameObject.isPrefab
-					? c.transform.root.SelfAndDescendants().SelectMany(t => t.gameObject.components) : placedScene;
+				Transform root = c.transform.root;
+				IEnumerable<Component> space = root.gameObject.isPrefab ? placedPrefabs.Where(p => p.transform.root == root) : placedScene;
 				foreach (FieldInfo f in Serialized(c.GetType()))
 				{
 					if (f.GetValue(c) != null) continue;
