@@ -195,7 +195,7 @@ public static class GameData
 		isButtonMode = CommonUtil.GetDataBool("isButtonMode", false);
 		isAutoAttack = CommonUtil.GetDataBool("isAutoAttack", false);
 		isNeedUpdateGuide = CommonUtil.GetDataBool("isNeedUpdateGuide", false);
-		isUpdateTipSee = CommonUtil.GetDataBool("isUpdateTipSee", false);
+		isUpdateTipSee = CommonUtil.GetDataBool("isUpdateTipSee", true);
 		clickModeButtonTimes = CommonUtil.GetDataInt("clickModeButtonTimes", 0);
 	}
 

@@ -125,7 +125,7 @@ public static partial class SceneBuilder
 		DynamicSpreeDialog dialog = layout.AddComponent<DynamicSpreeDialog>();
 		dialog.containers = Containers(layout, 4);
 		Button(layout, "BuySpreeButton", dialog, "TryToBuySpree", "Buy");
-		Close(spree, "Close");
+		Button(spree, "CloseDynamicSpree", dialog, "CloseSelf", "Close");
 		GameObject success = dialogs[DialogType.SpreeSuccess];
 		SpreeSuccessDialog successDialog = success.AddComponent<SpreeSuccessDialog>();
 		successDialog.containers = Containers(success, 4);
@@ -138,7 +138,7 @@ public static partial class SceneBuilder
 		{
 			DynamicSpreeShow show = Comp<DynamicSpreeShow>(dialogs[type], type + "Show");
 			show.spreeId = type == DialogType.BigSpree ? 3 : 6;
-			Button(show.gameObject, type + "BuyButton", show, "TryToBuySpree", "Buy");
+			Button(show.gameObject, type + "Button", show, "ShowSpree", "Details");
 			Close(dialogs[type], "Close");
 		}
 
@@ -277,6 +277,7 @@ public static partial class SceneBuilder
 		row.propSelectedInfo = propSelected;
 		row.receivedButtonGO = Obj(row.gameObject, name + "Receive");
 		row.receivedButton = row.receivedButtonGO.AddComponent<UIButton>();
+		row.receivedButton.isEnabled = false;
 		row.receivedButton.onClick.Add(new EventDelegate(row, "ReceiveReward"));
 		row.receivedLabel = Label(row.receivedButtonGO, "Label", string.Empty);
 	}
@@ -287,6 +288,7 @@ public static partial class SceneBuilder
 	{
 		GameObject main = menus[MenuType.MAIN];
 		TopBoard(main);
+		Comp<BackButton>(main, "MainBackKey");
 		Go(main, "PlayButton", MenuType.LEVEL, "Play");
 		ClickComp<GarageButton>(main, "MainGarageButton", "Garage");
 		StoreBoardController store = menus[MenuType.STORE].GetComponentsInChildren<StoreBoardController>(true)[0];

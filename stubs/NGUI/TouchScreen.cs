@@ -84,9 +84,18 @@ public static class TouchScreen
 		return go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name;
 	}
 
-	/// <summary>An active object by its path from the scene root, or by its name (or the end of its path) when that is unique.</summary>
+	/// <summary>
+	/// An active object by its path from the scene root, or by its name (or the end of its path)
+	/// when that is unique; "name#n" is the n-th of several, in the order `show` lists them.
+	/// </summary>
 	public static GameObject Find(string pathOrName)
 	{
+		int hash = pathOrName.LastIndexOf('#'), nth;
+		if (hash > 0 && int.TryParse(pathOrName.Substring(hash + 1), out nth))
+		{
+			string name = pathOrName.Substring(0, hash);
+			return ActiveInOrder().Where(g => g.name == name || PathOf(g).EndsWith("/" + name)).Skip(nth - 1).FirstOrDefault();
+		}
 		List<GameObject> active = Active().ToList();
 		GameObject byPath = active.FirstOrDefault(g => PathOf(g) == pathOrName);
 		if (byPath != null) return byPath;
@@ -94,15 +103,21 @@ public static class TouchScreen
 		return named.Count == 1 ? named[0] : null;
 	}
 
+	/// <summary>The active objects in the order `show` lists them.</summary>
+	private static IEnumerable<GameObject> ActiveInOrder()
+	{
+		return Active().Where(g => g.transform.parent == null).ToList()
+			.SelectMany(go => go.transform.SelfAndDescendants().Where(t => t.gameObject.activeInHierarchy).Select(t => t.gameObject));
+	}
+
 	public static IEnumerable<string> Show()
 	{
-		foreach (GameObject go in Active().Where(g => g.transform.parent == null).ToList())
-			foreach (Transform t in go.transform.SelfAndDescendants().Where(t => t.gameObject.activeInHierarchy))
-				foreach (Component c in t.gameObject.GetComponents<Component>())
-				{
-					string value = Describe(c);
-					if (value != null) yield return PathOf(t.gameObject) + ": " + value;
-				}
+		foreach (GameObject go in ActiveInOrder())
+			foreach (Component c in go.GetComponents<Component>())
+			{
+				string value = Describe(c);
+				if (value != null) yield return PathOf(go) + ": " + value;
+			}
 	}
 
 	private static string Describe(Component c)

@@ -21,8 +21,9 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// A GameObject field gets a child named after the field; a component field gets the one
-		/// instance of that type the builder placed in the same space, else a child holding one;
+		/// A GameObject field gets a child named after the field; a component field of a type the
+		/// game keeps one of gets the instance the builder placed in the same space, any other
+		/// component field a child holding one;
 		/// plain serializable values, strings, arrays and lists are never null.
 		/// </summary>
 		internal static void Fill(List<GameObject> scene, List<GameObject> prefabs)
@@ -46,7 +47,7 @@ namespace UnityEngine
 					}
 					else if (typeof(Component).IsAssignableFrom(ft))
 					{
-						List<Component> found = space.Where(ft.IsInstanceOfType).Take(2).ToList();
+						List<Component> found = IsSingleton(ft) ? space.Where(ft.IsInstanceOfType).Take(2).ToList() : new List<Component>();
 						if (found.Count == 1) { f.SetValue(c, found[0]); continue; }
 						if (ft.IsAbstract) continue;
 						Component added = Child(c, f.Name).AddComponent(ft);
@@ -56,6 +57,12 @@ namespace UnityEngine
 					else f.SetValue(c, PlainValue(ft, 0));
 				}
 			}
+		}
+
+		/// <summary>A type the game keeps one of (it has a static field of its own type), such as a controller.</summary>
+		private static bool IsSingleton(Type type)
+		{
+			return type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Any(f => f.FieldType == type);
 		}
 
 		private static GameObject Child(Component owner, string name)

@@ -61,13 +61,13 @@ public sealed class Scene : IDisposable
 	/// <summary>The shown value of the one active widget whose path ends so.</summary>
 	public string Value(string pathEnd)
 	{
-		return Show().Where(l => l.Split(new[] { ": " }, 2, StringSplitOptions.None)[0].EndsWith(pathEnd))
+		return Show().Where(l => ("/" + l.Split(new[] { ": " }, 2, StringSplitOptions.None)[0]).EndsWith("/" + pathEnd))
 			.Select(l => l.Split(new[] { ": " }, 2, StringSplitOptions.None)[1]).Single();
 	}
 
 	public bool Shows(string pathEnd)
 	{
-		return Show().Any(l => l.Split(new[] { ": " }, 2, StringSplitOptions.None)[0].EndsWith(pathEnd));
+		return Show().Any(l => ("/" + l.Split(new[] { ": " }, 2, StringSplitOptions.None)[0]).EndsWith("/" + pathEnd));
 	}
 
 	/// <summary>Closes every open dialog, top first, as the player taps their close buttons.</summary>

@@ -1,0 +1,82 @@
+using System.Linq;
+using Xunit;
+
+public class SpreeTests
+{
+	[Fact]
+	public void LoginShowsTheFreeBundleWhichIsGrantedAtOnce()
+	{
+		using (Scene game = new Scene(false))
+		{
+			game.Type("wait 2", "click ReceiveRewardButton", "wait 1");
+			Assert.EndsWith("DynamicSpree", game.Dialogs);
+			Assert.Equal("Welcome pack", game.Value("SpreeLayout/labSpreeName"));
+			game.Type("click ClosePopAds", "click CloseNoticeInfo", "click CloseEventCenter", "click BuySpreeButton", "wait 0.2");
+			Assert.Equal("dialogs: SpreeSuccess", game.Dialogs);
+			Assert.Equal(700 + 1000, CommonUtil.GetDataInt("GoldCount", 500));
+			Assert.Equal(1, CommonUtil.GetDataInt("Prop2Count", 0));
+			Assert.True(CommonUtil.GetDataBool("Spree5", false));
+		}
+	}
+
+	[Fact]
+	public void StoreListsTheBundlesAndADiamondBundleShortOfDiamondsGrantsNothing()
+	{
+		using (Scene game = new Scene())
+		{
+			game.Type("click StoreButton", "wait 0.2");
+			game.CloseAll();
+			game.Type("click ShowSpreeButton");
+			string[] names = game.Show().Where(l => l.Contains("DynamicSpreeItem/labSpreeName")).Select(l => l.Split(new[] { ": " }, 2, System.StringSplitOptions.None)[1]).ToArray();
+			Assert.Equal(new[] { "Diamond pack", "Motor pack", "Season pack" }, names);
+			game.Type("click SpreeBuyButton#1", "wait 0.2");
+			Assert.Equal("dialogs: DiamondDeficiency", game.Dialogs);
+			Assert.Equal(700, CommonUtil.GetDataInt("GoldCount", 500));
+			Assert.False(CommonUtil.GetDataBool("Spree2", false));
+		}
+	}
+
+	[Fact]
+	public void MoneyBundleAndMonthCardGoToBillingAndFailUnpaid()
+	{
+		using (Scene game = new Scene())
+		{
+			game.Type("click BigSpreeButton", "click BigSpreeShow/BigSpreeButton", "wait 0.1");
+			Assert.Equal("Motor pack", game.Value("SpreeLayout/labSpreeName"));
+			game.Type("click BuySpreeButton");
+			Assert.Equal("dialogs: BuyWait, DynamicSpree, BigSpree", game.Dialogs);
+			game.Type("wait 0.5");
+			Assert.Equal("dialogs: BuyFail, DynamicSpree, BigSpree", game.Dialogs);
+			Assert.True(CommonUtil.GetDataBool("Motor5Lock", true));
+			game.CloseAll();
+			game.Type("click MonthSpreeButton");
+			Assert.Equal("Month card", game.Value("SpreeLayout/labSpreeName"));
+			game.Type("click BuySpreeButton", "wait 0.5");
+			Assert.Equal("dialogs: BuyFail, DynamicSpree", game.Dialogs);
+			game.CloseAll();
+			AndroidJavaClass.networkConnected = false;
+			game.Type("click MonthSpreeButton", "click BuySpreeButton");
+			Assert.Equal("dialogs: NoConnection, DynamicSpree", game.Dialogs);
+		}
+	}
+
+	[Fact]
+	public void SpreeAdOpensItsBundleAndEventGoalIsClaimedWhenDone()
+	{
+		using (Scene game = new Scene(false))
+		{
+			game.Type("wait 2", "click ReceiveRewardButton", "wait 1");
+			Assert.Equal("texture spree.png", game.Value("PopAds/AdImage"));
+			game.Type("click AdImage", "wait 0.1");
+			Assert.Equal("Diamond pack", game.Value("SpreeLayout/labSpreeName"));
+			game.Type("click CloseDynamicSpree", "click ClosePopAds", "click CloseNoticeInfo");
+			Assert.StartsWith("dialogs: EventCenter", game.Dialogs);
+			Assert.Equal("1/1", game.Value("EventContentItem01/labProgress"));
+			game.Type("click EventContentItem01/ReceiveButton", "wait 0.1");
+			Assert.Equal(700 + 500, CommonUtil.GetDataInt("GoldCount", 500));
+			Assert.Equal(1, CommonUtil.GetDataInt("Prop6Count", 0));
+			Assert.Equal("(disabled)", game.Value("EventContentItem01/ReceiveButton"));
+			Assert.Equal("(disabled)", game.Value("EventContentItem02/ReceiveButton"));
+		}
+	}
+}
