@@ -78,4 +78,22 @@ public class RaceTests
 			Assert.Equal("menu: PLAY", game.Menu);
 		}
 	}
+
+	[Fact]
+	public void BoostForMoneyInARaceFailsUnpaidAndIsCreditedWhenPaid()
+	{
+		using (Scene game = ToStart("BuyProp5", "BuyProp5", "BuyProp5"))
+		{
+			game.Type("click UseAddNitroButton", "wait 2.5", "click UseAddNitroButton", "wait 0.1");
+			Assert.Equal("dialogs: PropDeficiency", game.Dialogs);
+			game.Type("click PropDeficiencyBuy", "wait 0.5");
+			Assert.StartsWith("dialogs: BuyFail", game.Dialogs);
+			Assert.Equal(0, CommonUtil.GetDataInt("Prop7Count", 0));
+			game.CloseAll();
+			game.Type("wait 2.5", "click UseAddNitroButton", "wait 0.1");
+			AndroidJavaClass.PayNextOrder();
+			game.Type("click PropDeficiencyBuy", "wait 0.5");
+			Assert.True(CommonUtil.GetDataInt("Prop7Count", 0) > 0);
+		}
+	}
 }

@@ -27,6 +27,8 @@ public class StoreTests
 			game.Type("click ShowSpreeButton");
 			Assert.Equal("on", game.Value("STORE/SpreeTab"));
 			Assert.Equal("700", game.Value("STORE/TopBoard/Gold/GoldCount"));
+			game.Type("click ShowDiamondButton");
+			Assert.False(game.Shows("GetFreeDiamondButton/Label"));
 		}
 	}
 
@@ -83,6 +85,39 @@ public class StoreTests
 			game.Type("click CloseBuySuccess", "click ConfirmOK", "wait 0.1");
 			Assert.Equal(700 + 4400, CommonUtil.GetDataInt("GoldCount", 500));
 			Assert.Equal(20 + 680 - 50, CommonUtil.GetDataInt("DiamondCount", 20));
+		}
+	}
+
+	[Fact]
+	public void PayWayRedrawsThePricesOnceItsChoiceIsOpen()
+	{
+		using (Scene game = Store())
+		{
+			Assert.False(game.Shows("STORE/PayWay1"));
+			AndroidJavaClass.PayNextOrder();
+			game.Type("click BuyDiamond1", "wait 0.5");
+			game.CloseAll();
+			game.Type("key escape", "click PlayButton", "click NextSeasonButton", "click UnLockSeasonButton", "wait 0.1");
+			Assert.False(CommonUtil.GetDataBool("Season1Level0Lock", true));
+			game.Type("key escape", "click StoreButton", "wait 0.2");
+			game.CloseAll();
+			Assert.Equal("[ffff00]$[-] 0.99", game.Value("BuyDiamond0/payCountLabel"));
+			game.Type("click PayWay1");
+			Assert.Equal("[ffff00]IDR[-] 14850", game.Value("BuyDiamond0/payCountLabel"));
+		}
+	}
+
+	[Fact]
+	public void MonthCardIsBoughtOnceThenRefused()
+	{
+		using (Scene game = new Scene())
+		{
+			AndroidJavaClass.PayNextOrder();
+			game.Type("click MonthSpreeButton", "click BuySpreeButton", "wait 0.5");
+			Assert.Equal(20 + 300, CommonUtil.GetDataInt("DiamondCount", 20));
+			game.CloseAll();
+			game.Type("click MonthSpreeButton", "click BuySpreeButton");
+			Assert.Equal("dialogs: RevicedMonth, DynamicSpree", game.Dialogs);
 		}
 	}
 }
