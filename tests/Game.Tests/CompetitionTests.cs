@@ -6,12 +6,18 @@ public class CompetitionTests
 	/// <summary>A player with an email account, and so a nickname, in the competition summary.</summary>
 	private static Scene Summary()
 	{
+		Scene game = Bound();
+		game.CloseAll();
+		game.Type("click CompetitionButton", "wait 0.5");
+		return game;
+	}
+
+	private static Scene Bound()
+	{
 		Scene game = new Scene();
 		game.Type("click UserCenterButton", "click BindEmailButton", "type BindingDialog/Account eve@example.com",
 			"type BindingDialog/Password secret1", "type BindingDialog/ConfirmPassword secret1", "click BindingButton", "wait 0.1",
 			"click BindingSuccessLoginButton", "wait 2");
-		game.CloseAll();
-		game.Type("click CompetitionButton", "wait 0.5");
 		return game;
 	}
 
@@ -57,6 +63,21 @@ public class CompetitionTests
 			Assert.Equal("Rank " + rank, game.Value("CompetitionRank/CompetitionListController/myRank"));
 			Assert.Equal(3, game.Show().Count(l => l.Contains("CompetitionListItem/labName")));
 			Assert.Contains("CompetitionListItem/labName: eve", string.Join("\n", game.Show()));
+		}
+	}
+
+	[Fact]
+	public void ShareDoublesTheCoinsOfACompetitionRace()
+	{
+		using (Scene game = Summary())
+		{
+			Race(game, "Competition0");
+			game.Type("wait 2");
+			int gold = CommonUtil.GetDataInt("GoldCount", 500);
+			int coins = int.Parse(game.Value("EndCompInfo/coinCountLabel"));
+			game.Type("click EndCompShareButton", "wait 2");
+			Assert.Equal(gold + coins, CommonUtil.GetDataInt("GoldCount", 500));
+			Assert.Equal((coins * 2).ToString(), game.Value("EndCompInfo/coinCountLabel"));
 		}
 	}
 
@@ -115,6 +136,18 @@ public class CompetitionTests
 			Assert.Equal("dialogs: none", game.Dialogs);
 			game.Type("click PrizeContactButton", "wait 0.2");
 			Assert.Equal("[010-12345678]", game.Value("ContactOKButton/inpTelNum"));
+		}
+	}
+
+	[Fact]
+	public void CompetitionAdOpensItsDetails()
+	{
+		using (Scene game = Bound())
+		{
+			Assert.Equal("texture competition.png", game.Value("PopAds/AdImage"));
+			game.Type("click AdImage", "wait 1");
+			Assert.Equal("menu: COMPETITIONDETAILS", game.Menu);
+			Assert.Equal("Classic Cup", game.Value("CompetitionDitailsController/labName"));
 		}
 	}
 }

@@ -79,4 +79,17 @@ public class SpreeTests
 			Assert.Equal("(disabled)", game.Value("EventContentItem02/ReceiveButton"));
 		}
 	}
+
+	[Fact]
+	public void ClosingTheFreeBundleOfAShowPointShowsItsSecondTier()
+	{
+		using (Scene game = new Scene(false))
+		{
+			game.Type("wait 2", "click ReceiveRewardButton", "wait 1", "click ClosePopAds", "click CloseNoticeInfo", "click CloseEventCenter");
+			Assert.Equal("Welcome pack", game.Value("SpreeLayout/labSpreeName"));
+			game.Type("click CloseDynamicSpree");
+			Assert.Equal("dialogs: DynamicSpree", game.Dialogs);
+			Assert.Equal("First recharge pack", game.Value("SpreeLayout/labSpreeName"));
+		}
+	}
 }
