@@ -15,9 +15,7 @@ public class CompetitionTests
 	private static Scene Bound()
 	{
 		Scene game = new Scene();
-		game.Type("click UserCenterButton", "click BindEmailButton", "type BindingDialog/Account eve@example.com",
-			"type BindingDialog/Password secret1", "type BindingDialog/ConfirmPassword secret1", "click BindingButton", "wait 0.1",
-			"click BindingSuccessLoginButton", "wait 2");
+		game.Bind("eve@example.com");
 		return game;
 	}
 

@@ -53,9 +53,7 @@ public class LoginTests
 	{
 		using (Scene game = new Scene())
 		{
-			game.Type("click UserCenterButton", "click BindEmailButton", "type BindingDialog/Account bob@example.com",
-				"type BindingDialog/Password secret1", "type BindingDialog/ConfirmPassword secret1", "click BindingButton", "wait 0.1",
-				"click BindingSuccessLoginButton", "wait 2");
+			game.Bind("bob@example.com");
 			Assert.Equal("menu: MAIN", game.Menu);
 			game.CloseAll();
 			game.Type("click UserCenterButton", "click LogoutButton", "wait 1");
@@ -90,9 +88,7 @@ public class LoginTests
 	{
 		using (Scene game = new Scene())
 		{
-			game.Type("click UserCenterButton", "click BindEmailButton", "type BindingDialog/Account cat@example.com",
-				"type BindingDialog/Password secret1", "type BindingDialog/ConfirmPassword secret1", "click BindingButton", "wait 0.1",
-				"click BindingSuccessLoginButton", "wait 2");
+			game.Bind("cat@example.com");
 			game.CloseAll();
 			game.Type("click UserCenterButton", "click LogoutButton", "wait 1", "click ForgetPasswordButton",
 				"type ForgetPasswordDialog/Account cat@example.com", "click GetCodeButton", "wait 0.1");

@@ -6,9 +6,7 @@ public class MultiplayerTests
 	private static Scene Lobby()
 	{
 		Scene game = new Scene();
-		game.Type("click UserCenterButton", "click BindEmailButton", "type BindingDialog/Account fay@example.com",
-			"type BindingDialog/Password secret1", "type BindingDialog/ConfirmPassword secret1", "click BindingButton", "wait 0.1",
-			"click BindingSuccessLoginButton", "wait 2");
+		game.Bind("fay@example.com");
 		game.CloseAll();
 		game.Type("click MuityplayerButton", "wait 1.5");
 		return game;

@@ -47,6 +47,14 @@ public sealed class Scene : IDisposable
 		return this;
 	}
 
+	/// <summary>Binds the guest to an email account (password secret1) from the settings and enters the game again.</summary>
+	public Scene Bind(string account)
+	{
+		return Type("click UserCenterButton", "click BindEmailButton", "type BindingDialog/Account " + account,
+			"type BindingDialog/Password secret1", "type BindingDialog/ConfirmPassword secret1", "click BindingButton", "wait 0.1",
+			"click BindingSuccessLoginButton", "wait 2");
+	}
+
 	/// <summary>What `show` prints.</summary>
 	public List<string> Show()
 	{
