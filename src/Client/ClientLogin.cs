@@ -98,7 +98,7 @@ namespace Client
 			RewardDate rewardDate = RewardDate.sharedInstance();
 			if (rewardDate.isTodayReward())
 			{
-				int day = Mathf.Clamp(rewardDate.getLoginCount(), 0, dailyRewardCounts.Length - 1);
+				int day = Math.Min(rewardDate.getLoginCount(), dailyRewardCounts.Length - 1);
 				rewardDate.SetRewardCount(dailyRewardCounts[day], dailyRewardTypes[day]);
 				DialogRootController.instance.ShowDialog(DialogType.Reward);
 			}

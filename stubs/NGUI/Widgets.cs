@@ -26,7 +26,6 @@ public class EventDelegate
 		if (list == null) return;
 		foreach (EventDelegate d in list.ToArray()) d.Execute();
 	}
-	public static void Add(List<EventDelegate> list, Callback callback) { list.Add(new EventDelegate(callback)); }
 }
 
 public class UIRect : MonoBehaviour
@@ -53,7 +52,6 @@ public class UIWidget : UIRect
 {
 	public Color color = Color.white;
 	public int width = 100, height = 100, depth;
-	public void MarkAsChanged() { }
 }
 
 public class UILabel : UIWidget
@@ -143,8 +141,7 @@ public class UIScrollView : MonoBehaviour
 
 public class UIGrid : MonoBehaviour
 {
-	public bool repositionNow;
-	public void Reposition() { repositionNow = false; }
+	public void Reposition() { }
 }
 
 /// <summary>The community grid that sorts its children by name.</summary>

@@ -193,7 +193,6 @@ namespace UnityEngine
 			Resume(r);
 			return r.handle;
 		}
-		internal static void StopCoroutines(MonoBehaviour mb) { routines.RemoveAll(r => r.owner == mb); }
 
 		private static void Resume(Routine r)
 		{

@@ -188,18 +188,6 @@ namespace UnityEngine
 			if (was != gameObject.activeInHierarchy) EngineLoop.ActiveChanged(gameObject, !was);
 		}
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
-		public Transform Find(string path)
-		{
-			Transform t = this;
-			foreach (string part in path.Split('/'))
-			{
-				t = t.children.FirstOrDefault(c => c.name == part);
-				if (t == null) return null;
-			}
-			return t;
-		}
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 		internal IEnumerable<Transform> SelfAndDescendants()
 		{
@@ -215,7 +203,6 @@ namespace UnityEngine
 		}
 		public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
 		public Vector3 eulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public void Rotate(Vector3 angles) { localRotation = Quaternion.Euler(localRotation.eulerAngles + angles); }
 	}
 
@@ -246,8 +233,6 @@ namespace UnityEngine
 		public void CancelInvoke(string methodName) { EngineLoop.CancelInvoke(this, methodName); }
 		public bool IsInvoking(string methodName) { return EngineLoop.IsInvoking(this, methodName); }
 		public Coroutine StartCoroutine(IEnumerator routine) { return EngineLoop.StartCoroutine(this, routine); }
-		public void StopAllCoroutines() { EngineLoop.StopCoroutines(this); }
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }

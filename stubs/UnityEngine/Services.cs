@@ -70,7 +70,6 @@ namespace UnityEngine
 		public static SystemLanguage systemLanguage = SystemLanguage.English;
 		public static string persistentDataPath =
 			Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "MotorGame");
-		public static string dataPath = AppContext.BaseDirectory;
 		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
 		/// <summary>The stand-in has one scene: it is built again at the end of the frame.</summary>
 		public static void LoadLevel(int index) { EngineLoop.LoadLevel(); }
@@ -106,10 +105,6 @@ namespace UnityEngine
 		public static string GetString(string key) { return GetString(key, string.Empty); }
 		public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out string v) ? v : defaultValue; }
 		public static void SetString(string key, string value) { Values[key] = value; }
-		public static int GetInt(string key, int defaultValue = 0) { return Values.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue; }
-		public static void SetInt(string key, int value) { Values[key] = value.ToString(); }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); }
 		public static void DeleteAll() { Values.Clear(); }
 		public static void Save()
 		{

@@ -9,7 +9,6 @@ namespace UnityEngine
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 		public static Vector2 zero { get { return new Vector2(0, 0); } }
-		public static Vector2 one { get { return new Vector2(1, 1); } }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
@@ -57,9 +56,6 @@ namespace UnityEngine
 		public static Color white { get { return new Color(1, 1, 1); } }
 		public static Color black { get { return new Color(0, 0, 0); } }
 		public static Color red { get { return new Color(1, 0, 0); } }
-		public static Color green { get { return new Color(0, 1, 0); } }
-		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f); } }
-		public static Color yellow { get { return new Color(1, 0.92f, 0.016f); } }
 		public override string ToString() { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
 	}
 
@@ -92,20 +88,13 @@ namespace UnityEngine
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 		public static float Clamp01(float v) { return v < 0 ? 0 : v > 1 ? 1 : v; }
 		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
-		public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-		public static float Abs(float f) { return Math.Abs(f); }
-		public static int Abs(int f) { return Math.Abs(f); }
 		public static float Max(float a, float b) { return Math.Max(a, b); }
 		public static int Max(int a, int b) { return Math.Max(a, b); }
 		public static float Min(float a, float b) { return Math.Min(a, b); }
 		public static int Min(int a, int b) { return Math.Min(a, b); }
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
-		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
-		public static float Floor(float f) { return (float)Math.Floor(f); }
-		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
-		public static float Round(float f) { return (float)Math.Round(f); }
 	}
 
 	public static class Random
