@@ -181,6 +181,17 @@ public static partial class SceneBuilder
 			new PropInfo { type = PropType.Performance, value = 15 }, new PropInfo { type = PropType.Weapon, value = 1 } };
 	}
 
+	/// <summary>A dialog offering a pack: its buy button, the buttons that step through packs, and cancel.</summary>
+	private static void PackDialog<T>(DialogType type, string buyName, string buyMethod, string stepName, string less, string more) where T : MonoBehaviour
+	{
+		GameObject dialog = dialogs[type];
+		T controller = dialog.AddComponent<T>();
+		Button(dialog, buyName, controller, buyMethod, "Buy");
+		Button(dialog, stepName + "Left", controller, "Left", less);
+		Button(dialog, stepName + "Right", controller, "Right", more);
+		Close(dialog, "Cancel");
+	}
+
 	private static void MotorBars(GameObject menu)
 	{
 		foreach (MotorUnitType type in Enum.GetValues(typeof(MotorUnitType)))
@@ -239,30 +250,15 @@ public static partial class SceneBuilder
 
 		Comp<DiamondBuyQueue>(menuRoot).seasonController = seasonShow;
 		// the store's dialogs
-		GameObject deficiency = dialogs[DialogType.DiamondDeficiency];
-		DiamondDeficiencyDialog diamondDialog = deficiency.AddComponent<DiamondDeficiencyDialog>();
-		Button(deficiency, "DeficiencyBuyDiamond", diamondDialog, "BuyDiamond", "Buy");
-		Button(deficiency, "DeficiencyLeft", diamondDialog, "Left", "<");
-		Button(deficiency, "DeficiencyRight", diamondDialog, "Right", ">");
-		Close(deficiency, "Cancel");
-		GameObject goldMoney = dialogs[DialogType.GoldDeficiencyByMoney];
-		GoldDeficiencyByMoneyDialog goldDialog = goldMoney.AddComponent<GoldDeficiencyByMoneyDialog>();
-		Button(goldMoney, "GoldDeficiencyBuyGold", goldDialog, "BuyGold", "Buy");
-		Button(goldMoney, "GoldDeficiencyLeft", goldDialog, "Left", "<");
-		Button(goldMoney, "GoldDeficiencyRight", goldDialog, "Right", ">");
-		Close(goldMoney, "Cancel");
+		PackDialog<DiamondDeficiencyDialog>(DialogType.DiamondDeficiency, "DeficiencyBuyDiamond", "BuyDiamond", "Deficiency", "<", ">");
+		PackDialog<GoldDeficiencyByMoneyDialog>(DialogType.GoldDeficiencyByMoney, "GoldDeficiencyBuyGold", "BuyGold", "GoldDeficiency", "<", ">");
 		GameObject confirm = dialogs[DialogType.Confirm];
 		DiamondBuyQueue queue = menuRoot.GetComponentsInChildren<DiamondBuyQueue>(true)[0];
 		queue.countLabel = Label(confirm, "ConfirmCount", string.Empty);
 		queue.infoLabel = Label(confirm, "ConfirmInfo", string.Empty);
 		Button(confirm, "ConfirmOK", () => { DialogRootController.instance.CloseDialog(); queue.DoDiamondBuy(); }, "OK");
 		Close(confirm, "Cancel");
-		GameObject propDeficiency = dialogs[DialogType.PropDeficiency];
-		DynamicPropDialog propDialog = propDeficiency.AddComponent<DynamicPropDialog>();
-		Button(propDeficiency, "PropDeficiencyBuy", propDialog, "BuyProp", "Buy");
-		Button(propDeficiency, "PropDeficiencyLeft", propDialog, "Left", "-");
-		Button(propDeficiency, "PropDeficiencyRight", propDialog, "Right", "+");
-		Close(propDeficiency, "Cancel");
+		PackDialog<DynamicPropDialog>(DialogType.PropDeficiency, "PropDeficiencyBuy", "BuyProp", "PropDeficiency", "-", "+");
 		GameObject missile = dialogs[DialogType.MissileBuy];
 		MissileBuyDialog missileDialog = missile.AddComponent<MissileBuyDialog>();
 		Button(missile, "MissileBuyButton", missileDialog, "BuyProp", "Buy");
