@@ -216,6 +216,10 @@ public static partial class SceneBuilder
 		BlockTip block = login.BlockTip.AddComponent<BlockTip>();
 		block.strAndroid = "This account is blocked.";
 		block.striOS = "This account is blocked.";
+		// The scene opens on the loading panel; the others show when the login needs them.
+		foreach (GameObject panel in new[] { login.NoConnectTip, login.FirstEnterGameTip, login.LoginDialog, login.RegistDialog, login.RegistSuccessDialog,
+			login.ForgetPasswordDialog, login.BindingDialog, login.BindingSuccessDialog, login.BindingCancelDialog, login.BindingAccountTip, login.BlockTip })
+			panel.SetActive(false);
 	}
 	#endregion
 
