@@ -38,7 +38,7 @@ public static class GameServer
 	private static readonly Dictionary<int, Dictionary<string, Result>> results = new Dictionary<int, Dictionary<string, Result>>();
 	private static readonly System.Random random = new System.Random();
 
-	/// <summary>Back to the seed alone, for a test that wants a fresh server.</summary>
+	/// <summary>Back to the seed alone and a new start, for a test that wants a fresh server.</summary>
 	public static void Reset()
 	{
 		seed = null;
@@ -51,6 +51,8 @@ public static class GameServer
 		{
 			if (seed == null)
 			{
+				startTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+				startFrameTime = UnityEngine.Time.realtimeSinceStartup;
 				seed = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ServerSeed.json")));
 				foreach (JObject comp in seed["competitions"])
 				{
@@ -204,10 +206,11 @@ public static class GameServer
 		}
 	}
 
-	private static readonly long startTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+	private static long startTime;
+	private static float startFrameTime;
 
-	/// <summary>The server's clock runs with the game's: from when the program started.</summary>
-	private static long Now { get { return startTime + (long)UnityEngine.Time.realtimeSinceStartup; } }
+	/// <summary>The server's clock runs with the game's frames, from when the server started.</summary>
+	private static long Now { get { return startTime + (long)(UnityEngine.Time.realtimeSinceStartup - startFrameTime); } }
 
 	/// <summary>Event times in the seed are hours from the server's start.</summary>
 	private static JArray Events()
