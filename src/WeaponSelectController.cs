@@ -21,9 +21,15 @@ public class WeaponSelectController : MonoBehaviour
 		weapons = GetComponentsInChildren<WeaponData>(true);
 	}
 
-	void OnEnable()
+	/// <summary>
+	/// The weapon menu's labels follow the shown weapon's count while the menu shows.
+	/// </summary>
+	void Update()
 	{
-		ShowWeapon(GameData.weaponShowIndex);
+		if (labName.gameObject.activeInHierarchy)
+		{
+			UpdateLabels();
+		}
 	}
 
 	/// <summary>
@@ -32,9 +38,15 @@ public class WeaponSelectController : MonoBehaviour
 	public void ShowWeapon(int index)
 	{
 		GameData.weaponShowIndex = index;
-		WeaponData weapon = weapons[index];
 		WeaponSaveData saveData = GameData.weaponDatas[index];
-		GameData.selectedWeapon = saveData.isForever || saveData.weaponCount > 0 ? weapon : null;
+		GameData.selectedWeapon = saveData.isForever || saveData.weaponCount > 0 ? weapons[index] : null;
+		UpdateLabels();
+	}
+
+	private void UpdateLabels()
+	{
+		WeaponData weapon = weapons[GameData.weaponShowIndex];
+		WeaponSaveData saveData = GameData.weaponDatas[GameData.weaponShowIndex];
 		labName.text = weapon.weaponName;
 		labCount.text = saveData.isForever ? "∞" : saveData.weaponCount.ToString();
 		buyButton.SetActive(!saveData.isForever);
