@@ -20,6 +20,14 @@ public class CompetitionSummaryController : MonoBehaviour
 
 	void OnEnable()
 	{
+		UpdateInfo();
+	}
+
+	/// <summary>
+	/// The slots and the rewards of the finished competitions, as the last answers brought them.
+	/// </summary>
+	public void UpdateInfo()
+	{
 		GameData.selectedComp = null;
 		MotorShowController.instance.updateShowMotors();
 		int count = CompetitionController.instance.GetCompCount();

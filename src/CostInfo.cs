@@ -118,7 +118,7 @@ public class CostInfo
         {
             costLabel.text = "0.10";
         }
-        else if (type == CostType.Yuan)
+        else if (type == CostType.Yuan || type == CostType.MonthCard)
         {
 
             // The billing SDK's price string wins; the local format is only used when it returns

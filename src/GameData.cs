@@ -194,7 +194,8 @@ public static class GameData
 		isEffectPaused = CommonUtil.GetDataBool("isEffectPaused", false);
 		isButtonMode = CommonUtil.GetDataBool("isButtonMode", false);
 		isAutoAttack = CommonUtil.GetDataBool("isAutoAttack", false);
-		isNeedUpdateGuide = CommonUtil.GetDataBool("isNeedUpdateGuide", false);
+		// 没有存档的新玩家需要新手引导
+		isNeedUpdateGuide = CommonUtil.GetDataBool("isNeedUpdateGuide", true);
 		isUpdateTipSee = CommonUtil.GetDataBool("isUpdateTipSee", true);
 		clickModeButtonTimes = CommonUtil.GetDataInt("clickModeButtonTimes", 0);
 	}

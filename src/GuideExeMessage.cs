@@ -3,11 +3,15 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The tutorial's tips: one child panel per GuideType, named after it, shown one at a time.
+/// The tutorial's tips: one child panel per GuideType, named after it, shown one at a time. A new
+/// player races the guide level first; its end leads to the main menu, where the menu guide runs
+/// until the next race starts.
 /// </summary>
 public class GuideExeMessage : MonoBehaviour
 {
 	public static GuideExeMessage instance;
+
+	public LevelData guideLevel;
 
 	private readonly Dictionary<GuideType, GameObject> guides = new Dictionary<GuideType, GameObject>();
 
@@ -39,5 +43,26 @@ public class GuideExeMessage : MonoBehaviour
 		{
 			guide.SetActive(false);
 		}
+	}
+
+	/// <summary>
+	/// 新手引导比赛
+	/// </summary>
+	public void StartGuideScene()
+	{
+		GameData.isInGuideScene = true;
+		GameData.selectedLevel = guideLevel;
+		MenuRootController.instance.ShowMenu(MenuType.START_LOAD);
+	}
+
+	/// <summary>
+	/// The guide race is over: the main menu, where the menu guide begins.
+	/// </summary>
+	public void EndGuideScene()
+	{
+		CloseGuide();
+		GameData.isShowMenuGuide = true;
+		PlayExeMessage.instance.BackLevel();
+		Client.ClientLogin.instance.EnterMainMenu();
 	}
 }

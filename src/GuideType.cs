@@ -3,6 +3,7 @@
 /// </summary>
 public enum GuideType
 {
+	USE_MISSILE,
 	UPDATE_MOTOR,
 	END_UPDATE_MOTOR,
 	START_SELECT_WEAPON,

@@ -421,6 +421,11 @@ public static class Interface
 				controller.finishedCompetitions[i] = comp;
 			}
 			controller.hasReward = controller.playerRewards.Length > 0;
+			// 比赛列表打开时, 它显示新的奖励和比赛状态
+			if (CompetitionSummaryController.Instance != null && CompetitionSummaryController.Instance.gameObject.activeInHierarchy)
+			{
+				GetCompetitionInfo(false, (getCompInfo) => CompetitionSummaryController.Instance.UpdateInfo());
+			}
 		}, onDone);
 	}
 

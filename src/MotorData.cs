@@ -83,17 +83,18 @@ public class MotorData : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Raises every part to its top grade and saves it; the caller has paid.
+	/// Raises every part to its top grade for allUpdateCost: the price is taken from the balance,
+	/// and the grades and the new balance are saved and sent, as a unit upgrade is.
 	/// </summary>
 	public void updateAllUnits()
 	{
+		int gold = CommonUtil.GetDataInt("GoldCount", 500), diamond = CommonUtil.GetDataInt("DiamondCount", 20);
+		if (allUpdateCost.type == CostType.Gold) gold -= allUpdateCost.Value;
+		if (allUpdateCost.type == CostType.Diamond) diamond -= allUpdateCost.Value;
 		for (int i = 0; i < motorUnits.Length; i++)
 		{
-			int top = motorUnits[i].unitGradeInfos.Length - 1;
-			motorUnits[i].unitGrade = top;
-			GameData.motorDatas[motorIndex].motorUnits[i].unitGrade = top;
-			UserAllInfo.allInfo.motorDatas[motorIndex].motorUnits[i].unitGrade = top;
-			CommonUtil.SetDataInt("Motor" + motorIndex + "Unit" + i + "Grade", top);
+			motorUnits[i].unitGrade = motorUnits[i].unitGradeInfos.Length - 1;
+			Interface.MotorUnitLevelUp(motorIndex, i, motorUnits[i].unitGrade, gold, diamond, null);
 		}
 	}
 }

@@ -5,7 +5,8 @@ using UnityEngine;
 /// Runs the race of the selected level: it starts when the loading menu shows, applies the
 /// selected props, counts 3 to 0, keeps the Current* fields the race screen shows while the
 /// engine drives the racers, and at the end sets the result, grants its rewards and shows the end
-/// board. The race buttons act on the player's motor through it.
+/// board. The race buttons act on the player's motor through it. While the pause menu shows, the
+/// race stands still.
 /// </summary>
 public class PlayExeMessage : MonoBehaviour
 {
@@ -17,6 +18,7 @@ public class PlayExeMessage : MonoBehaviour
 	public float nitroTime = 3f;
 	public float shieldTime = 20f;
 	public float weaponReach = 40f;
+	public float autoAttackTime = 1f;
 
 	private RaceTrack track;
 	private LevelData level;
@@ -28,6 +30,7 @@ public class PlayExeMessage : MonoBehaviour
 	private int cameraIndex;
 	private MenuType raceMenu;
 	private bool wasLoading;
+	private float autoAttackLeft;
 
 	void Awake()
 	{
@@ -42,6 +45,14 @@ public class PlayExeMessage : MonoBehaviour
 			StartRace();
 		}
 		wasLoading = isLoading;
+		if (MenuRootController.instance.currentType() == MenuType.PAUSE)
+		{
+			if (!GameData.isShowDialog && Input.GetKeyUp(KeyCode.Escape))
+			{
+				Resume();
+			}
+			return;
+		}
 		if (GameData.useShieldCDTime > 0f)
 		{
 			GameData.useShieldCDTime = Mathf.Max(0f, GameData.useShieldCDTime - Time.deltaTime);
@@ -75,6 +86,13 @@ public class PlayExeMessage : MonoBehaviour
 	{
 		level = GameData.selectedLevel;
 		GameData.isStartToPlay = true;
+		// 新手引导在下一场比赛开始时结束
+		if (GameData.isShowMenuGuide)
+		{
+			GameData.isShowMenuGuide = false;
+			GuideExeMessage.instance.CloseGuide();
+			Interface.NeedUpdateGuideChange(false, null);
+		}
 		GameData.selectedMotor = MotorShowController.instance.SelectedMotor();
 		if (GameData.selectedWeapon == null)
 		{
@@ -154,6 +172,18 @@ public class PlayExeMessage : MonoBehaviour
 		}
 		level.DamageCount = track.damages;
 		GameData.isWarning = track.OpponentNear(weaponReach) != null;
+		autoAttackLeft -= dt;
+		if (GameData.isAutoAttack && GameData.isWarning && autoAttackLeft <= 0f)
+		{
+			autoAttackLeft = autoAttackTime;
+			UseWeapon();
+		}
+		// 引导比赛: 前面有对手时, 导弹可以用一次
+		if (GameData.isInGuideScene && !GameData.useMissileEnable && level.CurrentRank > 1)
+		{
+			GameData.useMissileEnable = true;
+			GuideExeMessage.instance.ShowGuide(GuideType.USE_MISSILE);
+		}
 
 		if (level.levelType == LevelType.Knockout || level.levelType == LevelType.MultiplayerKnockout)
 		{
@@ -213,6 +243,10 @@ public class PlayExeMessage : MonoBehaviour
 	private void GrantLevelReward()
 	{
 		raceGold = level.GetCoinCount + (level.isFail ? 0 : level.rewardGold * (4 - level.OverRank) / 3);
+		if (GameData.selectedProp.isCoin)
+		{
+			raceGold = (int)(raceGold * (1 + GameData.selectedProp.coinValue / 100.0f));
+		}
 		GameData.goldCount = CommonUtil.GetDataInt("GoldCount", 500);
 		Interface.GoldChange(GameData.goldCount + raceGold, false);
 		TalkingDataAnalytics.CurrencyReward(raceGold, true, "S:" + level.seasonIndex + ",L:" + level.levelIndex);
@@ -366,23 +400,30 @@ public class PlayExeMessage : MonoBehaviour
 	{
 		cameraIndex = (cameraIndex + 1) % 3;
 	}
+
+	/// <summary>
+	/// Back from the pause menu to the race menu, which goes on where it stopped.
+	/// </summary>
+	public void Resume()
+	{
+		MenuRootController.instance.BackMenu(false);
+	}
 	#endregion
 
 	/// <summary>
-	/// On to the next level's info, when it is open.
+	/// On to the next level's info, when it is open, else to the levels; back goes toward the main
+	/// menu as before a race.
 	/// </summary>
 	public void NextLevel()
 	{
 		LevelData next = seasonController.GetNextLevel(GameData.selectedLevel);
 		Leave();
+		MenuRootController.instance.ShowMenu(MenuType.MAIN);
+		MenuRootController.instance.ShowMenu(MenuType.LEVEL);
 		if (next != null && !next.isLock)
 		{
 			GameData.selectedLevel = next;
 			MenuRootController.instance.ShowMenu(MenuType.LEVEL_INFO);
-		}
-		else
-		{
-			MenuRootController.instance.ShowMenu(MenuType.LEVEL);
 		}
 	}
 
@@ -400,6 +441,7 @@ public class PlayExeMessage : MonoBehaviour
 		isOver = true;
 		track = null;
 		GameData.isStartToPlay = false;
+		GameData.isInGuideScene = GameData.useMissileEnable = false;
 		endBoard.SetActive(false);
 		MenuRootController.instance.ClearMenu();
 	}

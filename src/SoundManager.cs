@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Plays the game's music and sound effects; music stays silent while GameData.isMusicPaused and
-/// effects while GameData.isEffectPaused.
+/// effects while GameData.isEffectPaused. The music setting saved by the player is read before the
+/// menu music starts.
 /// </summary>
 public class SoundManager : MonoBehaviour
 {
@@ -30,6 +31,7 @@ public class SoundManager : MonoBehaviour
 
 	void Start()
 	{
+		GameData.isMusicPaused = CommonUtil.GetDataBool("isMusicPaused", false);
 		PlayMusic(menuBackGroundMusic);
 	}
 

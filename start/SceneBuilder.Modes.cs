@@ -58,7 +58,8 @@ public static partial class SceneBuilder
 		info.backButton = ClickComp<BackMainButton>(end, "EndCompBackButton", "Main menu").gameObject;
 		info.restartButton = ClickComp<StartGameButton>(end, "EndCompRestartButton", "Race again").gameObject;
 		ButtonShare share = Comp<ButtonShare>(end, "EndCompShare");
-		info.goReceiveDouble = share.goVideosBtn = Button(share.gameObject, "EndCompShareButton", share, "ShowVideos", "Share for double gold");
+		info.goReceiveDouble = share.gameObject;
+		share.goVideosBtn = Button(share.gameObject, "EndCompShareButton", share, "ShowVideos", "Share for double gold");
 
 		GameObject input = dialogs[DialogType.ExchangeInput];
 		ClickComp<ExchangeInputOKButton>(input, "ExchangeOKButton", "Redeem");
@@ -88,7 +89,14 @@ public static partial class SceneBuilder
 		GameObject match = menus[MenuType.MATCH_PALYER];
 		MatchMuityplayerController controller = Comp<MatchMuityplayerController>(match);
 		controller.loadingUserInfo = new LoadingUserInfo[8];
-		for (int i = 0; i < 8; i++) controller.loadingUserInfo[i] = Comp<LoadingUserInfo>(match, "Slot" + i);
+		for (int i = 0; i < 8; i++)
+		{
+			LoadingUserInfo slot = controller.loadingUserInfo[i] = Comp<LoadingUserInfo>(match, "Slot" + i);
+			slot.Ready = Obj(slot.gameObject, "Ready");
+			slot.Picture = Sprite(slot.Ready, "Picture", string.Empty);
+			slot.Nickname = Label(slot.Ready, "Nickname", string.Empty);
+			slot.Level = Label(slot.Ready, "Level", string.Empty);
+		}
 		controller.btnChangeRoom = Comp<UIButton>(match, "ChangeRoomButton");
 		controller.btnChangeRoom.onClick.Add(new EventDelegate(() => { match.SetActive(false); match.SetActive(true); }));
 		Label(controller.btnChangeRoom.gameObject, "Label", "Change room");
@@ -124,11 +132,18 @@ public static partial class SceneBuilder
 		layouts.dialogs = new[] { layout };
 		DynamicSpreeDialog dialog = layout.AddComponent<DynamicSpreeDialog>();
 		dialog.containers = Containers(layout, 4);
+		dialog.goMotorInfo = Obj(layout, "goMotorInfo");
+		dialog.labMotorName = Label(dialog.goMotorInfo, "labMotorName", string.Empty);
+		dialog.sprMotorGradeIcon = Sprite(dialog.goMotorInfo, "sprMotorGradeIcon", string.Empty);
+		dialog.goSeasionInfo = Obj(layout, "goSeasionInfo");
+		dialog.labSeasonTip = Label(dialog.goSeasionInfo, "labSeasonTip", string.Empty);
 		Button(layout, "BuySpreeButton", dialog, "TryToBuySpree", "Buy");
 		Button(spree, "CloseDynamicSpree", dialog, "CloseSelf", "Close");
 		GameObject success = dialogs[DialogType.SpreeSuccess];
 		SpreeSuccessDialog successDialog = success.AddComponent<SpreeSuccessDialog>();
 		successDialog.containers = Containers(success, 4);
+		successDialog.tips = Obj(success, "tips");
+		successDialog.tipsLabel = Label(successDialog.tips, "tipsLabel", string.Empty);
 		Button(success, "CloseSpreeSuccess", successDialog, "CloseSelf", "OK");
 		GameObject free = dialogs[DialogType.DynamicFreeSpree];
 		DynamicFreeSpreeDialog freeDialog = free.AddComponent<DynamicFreeSpreeDialog>();
@@ -186,6 +201,7 @@ public static partial class SceneBuilder
 			GameObject page = pages[i] = Obj(lottery, i == 0 ? "DiamondLotteryPage" : "GoldLotteryPage", false);
 			toggle.onChange.Add(new EventDelegate(() => page.SetActive(toggle.value)));
 		}
+		tabs.toggles[0].value = true;
 		Button(lottery, "ShowGoldLotteryButton", tabs, "ShowGold", "Gold lottery");
 		Button(lottery, "ShowDiamondLotteryButton", tabs, "ShowDiamond", "Diamond lottery");
 		LotteryController controller = game.GetComponentsInChildren<LotteryController>(true)[0];
@@ -279,7 +295,9 @@ public static partial class SceneBuilder
 		row.receivedButton = row.receivedButtonGO.AddComponent<UIButton>();
 		row.receivedButton.isEnabled = false;
 		row.receivedButton.onClick.Add(new EventDelegate(row, "ReceiveReward"));
-		row.receivedLabel = Label(row.receivedButtonGO, "Label", string.Empty);
+		row.receivedLabel = Label(row.receivedButtonGO, "Label", new StringHelper { Key = "UI_EVENTCONTENTITEMSHOW" });
+		row.progressSlider = Comp<UISlider>(row.gameObject, "progressSlider");
+		row.progressLabel = Label(row.progressSlider.gameObject, "progressLabel", string.Empty);
 	}
 	#endregion
 
@@ -296,7 +314,10 @@ public static partial class SceneBuilder
 		ClickComp<CompetitionButton>(main, "CompetitionButton", "Competition");
 		ClickComp<MuityplayerButton>(main, "MuityplayerButton", "Multiplayer");
 		ClickComp<LotteryButton>(main, "LotteryButton", "Lottery");
-		ClickComp<MissionButton>(main, "MissionButton", "Missions").missionController = missionsController;
+		MissionButton missionButton = ClickComp<MissionButton>(main, "MissionButton", "Missions");
+		missionButton.missionController = missionsController;
+		missionButton.tipTag = Obj(missionButton.gameObject, "tipTag");
+		missionButton.countLabel = Label(missionButton.tipTag, "countLabel", string.Empty);
 		ClickComp<RankButton>(main, "RankButton", "Leaderboards");
 		ClickComp<EventCenterButton>(main, "EventCenterButton", "Events");
 		ClickComp<ExchangeButton>(main, "ExchangeButton", "Gift code");
@@ -305,9 +326,6 @@ public static partial class SceneBuilder
 		ClickComp<BigSpreeButton>(main, "BigSpreeButton", "Big bundle");
 		ClickComp<ValueSpreeButton>(main, "ValueSpreeButton", "Value bundle");
 		Go(main, "UserCenterButton", MenuType.USER_CENTER, "Settings");
-		GuideTipDialog guide = Comp<GuideTipDialog>(main, "GuideTip");
-		Label(guide.goNormal = Obj(guide.gameObject, "NormalGuide"), "Tip", "Tip: swipe the motor to see the others.");
-		Label(guide.goForce = Obj(guide.gameObject, "ForceGuide"), "Tip", "Follow the guide to learn the game.");
 		GameObject updateTip = Obj(main, "UpdateTip");
 		Label(updateTip, "UpdateTipText", "A new version is out.");
 		ClickComp<UpdateTipNoSeeButton>(updateTip, "UpdateTipNoSeeButton", "Don't show again").tipTag = updateTip;
@@ -357,7 +375,7 @@ public static partial class SceneBuilder
 		Comp<RotationAnimation>(wait, "WaitIcon").axisnType = AxisnType.z;
 		GameObject missile = dialogs[DialogType.MissileBuy];
 		MissileDeficiencyDialog missileDeficiency = Comp<MissileDeficiencyDialog>(missile, "MissilePack");
-		missileDeficiency.costInfo = Cost(CostType.Diamond, 12);
+		missileDeficiency.costInfo = Money("missile_pack", "199#3000000");
 		missileDeficiency.missileCount = 3;
 		Button(missileDeficiency.gameObject, "MissilePackBuyButton", missileDeficiency, "BuyMissile", "Buy 3 missiles");
 	}

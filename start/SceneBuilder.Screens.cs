@@ -95,7 +95,9 @@ public static partial class SceneBuilder
 		board.goBuyMotorButton = buy.gameObject;
 		board.goOtherBuyMotorButton = Button(board.gameObject, "PromoMotorButton", buy, "BuyPromoMotor", "Unlock at promo price");
 		board.goHireMotorButton = ClickComp<HireMotorButton>(board.gameObject, "HireMotorButton", "Hire").gameObject;
-		board.goUpdateButton = ClickComp<UpdateMotorButton>(board.gameObject, "UpdateMotorButton", "Upgrade").gameObject;
+		UpdateMotorButton updateMotor = ClickComp<UpdateMotorButton>(board.gameObject, "UpdateMotorButton", "Upgrade");
+		updateMotor.uiButton = updateMotor.GetComponent<UIButton>();
+		board.goUpdateButton = updateMotor.gameObject;
 		board.goStartButton = ClickComp<StartGameButton>(board.gameObject, "StartButton", "Start").gameObject;
 		board.goAllUpdateButton = ClickComp<AllUpdateMotorButton>(board.gameObject, "AllUpdateMotorButton", "Upgrade all").gameObject;
 		board.goUpdateMaxButton = ClickComp<UpdateMaxMotorButton>(board.gameObject, "UpdateMaxMotorButton", "Fully upgraded").gameObject;
@@ -117,6 +119,8 @@ public static partial class SceneBuilder
 			unit.type = type;
 			unit.updateButton = Comp<UIButton>(unit.gameObject, "Update" + type + "Button");
 			unit.updateButton.onClick.Add(new EventDelegate(unit, "UpdateUnit"));
+			unit.costLabel = Label(unit.updateButton.gameObject, "costLabel", string.Empty);
+			unit.costIcon = Sprite(unit.updateButton.gameObject, "costIcon", string.Empty);
 			MotorUnitProgressBar bar = Comp<MotorUnitProgressBar>(unit.gameObject, type + "Bar");
 			bar.type = type;
 		}
@@ -336,10 +340,12 @@ public static partial class SceneBuilder
 		Hud(menus[MenuType.BUTTON_PLAY], true);
 
 		GameObject pause = menus[MenuType.PAUSE];
+		Button(pause, "PauseBackButton", game.GetComponentsInChildren<PlayExeMessage>(true)[0], "Resume", "Back to the race");
 		ClickComp<BackMainButton>(pause, "PauseBackMainButton", "Leave the race");
 		ClickComp<MusicToggleButton>(pause, "PauseMusicToggle", "Music");
 		GameObject over = menus[MenuType.OVER];
 		ClickComp<NextLevelButton>(over, "NextLevelButton", "Next level");
+		ClickComp<StartGameButton>(over, "RestartButton", "Race again");
 		ClickComp<BackMainButton>(over, "BackMainButton", "Main menu");
 		ButtonShare share = Comp<ButtonShare>(over, "ShareBoard");
 		share.goVideosBtn = Button(share.gameObject, "ShareButton", share, "ShowVideos", "Share for double gold");
@@ -350,6 +356,12 @@ public static partial class SceneBuilder
 	private static void Hud(GameObject menu, bool isButtonMode)
 	{
 		RaceInfoShow hud = Comp<RaceInfoShow>(menu, "RaceInfo");
+		hud.lapAndTime = Obj(hud.gameObject, "lapAndTime");
+		hud.lapLabel = Label(hud.lapAndTime, "lapLabel", string.Empty);
+		hud.lapInfoLabel = Label(hud.lapAndTime, "lapInfoLabel", string.Empty);
+		hud.timeWithLapLabel = Label(hud.lapAndTime, "timeWithLapLabel", string.Empty);
+		hud.onlyTime = Obj(hud.gameObject, "onlyTime");
+		hud.onlyTimeLabel = Label(hud.onlyTime, "onlyTimeLabel", string.Empty);
 		hud.attackButton = ClickComp<UseWeaponButton>(menu, "UseWeaponButton", "Attack").gameObject;
 		hud.shieldButton = ClickComp<UseShieldButton>(menu, "UseShieldButton", "Shield").gameObject;
 		hud.addNitroButton = ClickComp<UseAddNitroButton>(menu, "UseAddNitroButton", "Nitro").gameObject;

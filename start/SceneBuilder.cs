@@ -248,11 +248,24 @@ public static partial class SceneBuilder
 		BuildMotors();
 		BuildPacks();
 		GuideExeMessage guide = Comp<GuideExeMessage>(game);
+		GameObject finish = null; // the last step's panel, FINISH
 		foreach (GuideType type in Enum.GetValues(typeof(GuideType)))
 		{
-			GameObject tip = Obj(guide.gameObject, type.ToString(), false);
-			Label(tip, "GuideTip", GuideText(type));
+			finish = Obj(guide.gameObject, type.ToString(), false);
+			Label(finish, "GuideTip", GuideText(type));
 		}
+		Button(finish, "GuideFinishButton", guide, "EndGuideScene", "Continue");
+		GuideTipDialog next = Comp<GuideTipDialog>(finish, "GuideTipDialog");
+		Label(next.goNormal = Obj(next.gameObject, "NormalGuide"), "Tip", "Next: upgrade your motor in the garage (Play, a level, Start, Upgrade).");
+		Label(next.goForce = Obj(next.gameObject, "ForceGuide"), "Tip", "Follow the guide: Play, a level, Start, then Upgrade.");
+		LevelData level = guide.guideLevel = Comp<LevelData>(guide.gameObject, "GuideLevel");
+		level.levelName = "Tutorial";
+		level.levelType = LevelType.Guide;
+		level.levelMap = UI.UIInfo.GetLevelMapSpriteByMapId(0);
+		level.levelScene = "Scene_Guide";
+		level.lapCount = 1;
+		level.playerCount = new[] { 4, 4, 4 };
+		level.aiInfos = new[] { new LevelAIInfo { aiLevel = 3 }, new LevelAIInfo { aiLevel = 1, motorType = (MotorType)2 }, new LevelAIInfo { aiLevel = 0, motorType = (MotorType)4 } };
 		PlayExeMessage play = Comp<PlayExeMessage>(game);
 		play.endBoard = Obj(play.gameObject, "EndBoard", false);
 		play.endBoard.AddComponent<EndBoard>().sprRank = Sprite(play.endBoard, "Rank", string.Empty);
@@ -263,10 +276,11 @@ public static partial class SceneBuilder
 	{
 		switch (type)
 		{
+			case GuideType.USE_MISSILE: return "A rider is ahead: tap Missile to knock him back.";
 			case GuideType.UPDATE_MOTOR: return "Upgrade a part of your motor.";
 			case GuideType.END_UPDATE_MOTOR: return "Well done! Your motor is faster now.";
 			case GuideType.START_SELECT_WEAPON: return "Choose a weapon for the race.";
-			default: return "Tutorial finished!";
+			default: return "Race finished! You have learnt to ride.";
 		}
 	}
 	#endregion

@@ -7,8 +7,8 @@ namespace Client
 {
 	/// <summary>
 	/// Enters the game once the account is settled: loads the player's saved data and the server's
-	/// login data (switches, bundles, ads, events, notices), then shows the main menu, the daily
-	/// reward and the server's pop-ups.
+	/// login data (switches, bundles, ads, events, notices), then shows the main menu (after the
+	/// guide race for a new player), the daily reward and the server's pop-ups.
 	/// </summary>
 	public class ClientLogin : MonoBehaviour
 	{
@@ -90,10 +90,26 @@ namespace Client
 			});
 		}
 
+		/// <summary>
+		/// A player who has not been through the guide races its level first.
+		/// </summary>
 		private void EnterGame()
 		{
 			isGetLoginData = true;
 			AccountLoginController.instance.SetAllDisable();
+			if (GameData.isNeedUpdateGuide && !GameData.isShowMenuGuide)
+			{
+				GuideExeMessage.instance.StartGuideScene();
+				return;
+			}
+			EnterMainMenu();
+		}
+
+		/// <summary>
+		/// The main menu, then the daily reward or the server's pop-ups.
+		/// </summary>
+		public void EnterMainMenu()
+		{
 			MenuRootController.instance.ShowMenu(MenuType.MAIN);
 			RewardDate rewardDate = RewardDate.sharedInstance();
 			if (rewardDate.isTodayReward())

@@ -188,6 +188,8 @@ namespace UI{
 			costInfo.Cost(
 				null,
 				isSuccess=>{
+                if (costInfo.type == CostType.Diamond)
+                    Interface.DiamondChange(GameData.diamondCount - costInfo.Value, false);
                 CostSuccess();
 			});
 		}

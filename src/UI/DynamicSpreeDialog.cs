@@ -73,6 +73,11 @@ namespace UI{
                 monthlyInfo.SetActive(false);
 			}
 			goSeasionInfo.SetActive(_data.hasSeason());
+			// 只显示礼包有的奖励行
+			for (int i = 0; i < containers.Length; i++) {
+				containers[i].sprIcon.gameObject.SetActive(i < _data.contents.Count);
+				containers[i].labCount.gameObject.SetActive(i < _data.contents.Count);
+			}
 			for (int i = 0; i < _data.contents.Count; i++) {
 				if (i < containers.Length) {
                     containers[i].sprIcon.spriteName = CommonUtil.getRewardSpriteName(_data.contents[i].itemId, _data.contents[i].count);

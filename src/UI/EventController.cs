@@ -111,6 +111,7 @@ namespace UI
 					if (item.itemType == type && item.IsStarted && !item.isReceived)
 					{
 						item.FinishCount += count;
+						hasNewEvent = true;
 						CommonUtil.SetDataInt(ContentKey(item) + "Count", item.FinishCount);
 					}
 				}

@@ -17,6 +17,10 @@ namespace UI {
 					titleLabel.text=XLocalization.Translator.Localize("UI_SPREESUCCESSDIALOG_1");
 				}
                 tips.SetActive(_data.hasSeason());//显示出赛季开奖的这句话：XXXX天后开奖
+                for (int i = 0; i < containers.Length; i++) {
+                    containers[i].sprIcon.gameObject.SetActive(i < _data.contents.Count);
+                    containers[i].labCount.gameObject.SetActive(i < _data.contents.Count);
+                }
                 for (int i = 0; i < _data.contents.Count; i++) {
                     if (i < containers.Length) {
                         containers[i].sprIcon.spriteName = CommonUtil.getRewardSpriteName(_data.contents[i].itemId, _data.contents[i].count);

@@ -122,6 +122,9 @@ public class UIToggle : MonoBehaviour
 			EventDelegate.Execute(onChange);
 		}
 	}
+
+	/// <summary>A tap turns a toggle of a group on (and so the others off); one of no group flips.</summary>
+	void OnClick() { value = group != 0 || !value; }
 }
 
 public class UIProgressBar : UIWidget

@@ -1,7 +1,8 @@
 // Stand-in for the game's server: takes each request that the game's WebManager posts (an action
-// and a JSON body) and answers with the codes and JSON shapes the game parses. Players, accounts,
-// verification codes, orders, competition results, claims and contact details are kept in memory;
-// a player's nickname is the name of the email account, so guests have none; the catalogue (switches, notices, events, bundles, ads, competitions, gift codes, multiplayer
+// and a JSON body) and answers with the codes and JSON shapes the game parses. Players (accounts,
+// balances, reward dates, claims, used codes and contact details), competition results and orders
+// are kept in Server.json under the engine's persistentDataPath, read at the first request and
+// written when they change; verification codes live for the run; a player's nickname is the name of the email account, so guests have none; the catalogue (switches, notices, events, bundles, ads, competitions, gift codes, multiplayer
 // rewards, AI players, leaderboard players) is seeded from ServerSeed.json beside the program.
 using System;
 using System.Collections.Generic;
@@ -37,8 +38,20 @@ public static class GameServer
 	private static readonly HashSet<string> orders = new HashSet<string>();
 	private static readonly Dictionary<int, Dictionary<string, Result>> results = new Dictionary<int, Dictionary<string, Result>>();
 	private static readonly System.Random random = new System.Random();
+	private static string written;
 
-	/// <summary>Back to the seed alone and a new start, for a test that wants a fresh server.</summary>
+	/// <summary>What the server keeps between its starts.</summary>
+	private class State
+	{
+		public Dictionary<string, Player> players = new Dictionary<string, Player>();
+		public Dictionary<string, string> accounts = new Dictionary<string, string>();
+		public HashSet<string> orders = new HashSet<string>();
+		public Dictionary<int, Dictionary<string, Result>> results = new Dictionary<int, Dictionary<string, Result>>();
+	}
+
+	private static string StateFile { get { return Path.Combine(Application.persistentDataPath, "Server.json"); } }
+
+	/// <summary>Drops what is in memory: the next request reads the seed and the state file again, as a new start.</summary>
 	public static void Reset()
 	{
 		seed = null;
@@ -49,26 +62,43 @@ public static class GameServer
 	{
 		get
 		{
-			if (seed == null)
-			{
-				startTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-				startFrameTime = UnityEngine.Time.realtimeSinceStartup;
-				seed = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ServerSeed.json")));
-				foreach (JObject comp in seed["competitions"])
-				{
-					Dictionary<string, Result> entries = results[(int)comp["actId"]] = new Dictionary<string, Result>();
-					foreach (JObject r in comp["results"]) entries["seed-" + r["nickName"]] = r.ToObject<Result>();
-				}
-			}
+			if (seed == null) Open();
 			return seed;
 		}
 	}
 
-	/// <summary>Answers one request: the action's name and its JSON body.</summary>
+	/// <summary>The server starts: its clock, the seed, then what it kept from before.</summary>
+	private static void Open()
+	{
+		startTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		startFrameTime = UnityEngine.Time.realtimeSinceStartup;
+		seed = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "ServerSeed.json")));
+		foreach (JObject comp in seed["competitions"])
+		{
+			Dictionary<string, Result> entries = results[(int)comp["actId"]] = new Dictionary<string, Result>();
+			foreach (JObject r in comp["results"]) entries["seed-" + r["nickName"]] = r.ToObject<Result>();
+		}
+		written = File.Exists(StateFile) ? File.ReadAllText(StateFile) : null;
+		State saved = written == null ? new State() : JsonConvert.DeserializeObject<State>(written);
+		foreach (KeyValuePair<string, Player> p in saved.players) players[p.Key] = p.Value;
+		foreach (KeyValuePair<string, string> a in saved.accounts) accounts[a.Key] = a.Value;
+		orders.UnionWith(saved.orders);
+		foreach (KeyValuePair<int, Dictionary<string, Result>> r in saved.results)
+			if (results.ContainsKey(r.Key)) foreach (KeyValuePair<string, Result> e in r.Value) results[r.Key][e.Key] = e.Value;
+	}
+
+	/// <summary>Answers one request: the action's name and its JSON body; a change is written to the state file.</summary>
 	public static string Post(string action, string body)
 	{
+		if (seed == null) Open();
 		JObject req = JObject.Parse(body);
 		JObject answer = Handle(action, req, PlayerOf((string)req["username"]));
+		string state = JsonConvert.SerializeObject(new State { players = players, accounts = accounts, orders = orders, results = results }, Formatting.Indented);
+		if (state != written)
+		{
+			Directory.CreateDirectory(Application.persistentDataPath);
+			File.WriteAllText(StateFile, written = state);
+		}
 		return answer.ToString(Formatting.None);
 	}
 

@@ -85,7 +85,9 @@ public class CompetitionTests
 		using (Scene game = Summary())
 		{
 			Race(game, "Competition2");
-			game.Type("click EndCompBackButton", "wait 200", "click CompetitionButton", "wait 0.5");
+			game.Type("click EndCompBackButton", "click CompetitionButton", "wait 0.5", "wait 200");
+			Assert.False(game.Shows("CompetitionReward0/competitionName"));
+			game.Type("click GetRewardButton", "wait 0.5");
 			int gold = CommonUtil.GetDataInt("GoldCount", 500);
 			Assert.Equal("Sprint Hour", game.Value("CompetitionReward0/competitionName"));
 			game.Type("click CompetitionReward0", "wait 0.2");
@@ -95,6 +97,36 @@ public class CompetitionTests
 			game.CloseAll();
 			game.Type("click CompetitionReward0", "wait 0.2");
 			Assert.Equal(gold + 300, CommonUtil.GetDataInt("GoldCount", 500));
+		}
+	}
+
+	[Fact]
+	public void ScreensHideWhatTheirCodeHidesAndTheLotteryOpensOnATab()
+	{
+		using (Scene game = Bound())
+		{
+			game.CloseAll();
+			game.Type("click LotteryButton");
+			Assert.Equal("on", game.Value("DiamondLotteryTab"));
+			Assert.True(game.Shows("DiamondLotteryOneButton/Label"));
+			MissionDataCollector.CollectCoinGet(450);
+			game.Type("key escape", "click MissionButton", "click DailyMissionRow0Receive");
+			for (int tier = 0; tier < 3; tier++) game.Type("click MissionRow0Receive", "wait 1.5");
+			Assert.False(game.Shows("DailyMissionRow0/progressSlider/progressLabel"));
+			game.Type("key escape");
+			Assert.DoesNotContain(game.Show(), l => l.Contains("/MissionButton/") && l.Contains("countLabel: "));
+			game.Restart().Type("wait 2");
+			game.CloseAll();
+			game.Type("click MissionButton");
+			Assert.Equal("Claimed", game.Value("MissionRow0Receive/Label"));
+			game.Type("key escape", "click CompetitionButton", "wait 0.5", "click Competition1", "wait 0.2", "click CompetitionStartButton", "click PropStartButton", "wait 5", "press BrakeButton");
+			for (int i = 0; i < 200 && game.Menu != "menu: END_COMP"; i++) game.Type("wait 1");
+			game.Type("release BrakeButton", "wait 2");
+			game.CloseAll();
+			Assert.True(GameData.selectedLevel.OverRank > 3);
+			Assert.False(game.Shows("EndCompShareButton/Label"));
+			game.Type("click EndCompBackButton", "click MuityplayerButton", "wait 1.5", "click KnockoutModeButton", "click StartButton", "wait 3.5", "click ChangeRoomButton", "wait 0.1");
+			Assert.All(game.Show().Where(l => l.Contains("/Nickname: ")), l => Assert.Contains("/Ready/Nickname: ", l));
 		}
 	}
 
@@ -124,6 +156,7 @@ public class CompetitionTests
 			game.Type("click PrizeContactButton", "wait 0.2");
 			Assert.Equal("dialogs: ExchangeCompetitionReward", game.Dialogs);
 			Assert.Equal("[eve]", game.Value("ContactOKButton/inpNickName"));
+			Assert.Equal("Enter your phone number, QQ number and address to receive your prize.", game.Value("ContactOKButton/labTipInfo"));
 			game.Type("type inpTelNum 12345", "click ContactOKButton");
 			Assert.Equal("Please enter a valid phone number.", game.Value("ContactOKButton/labTipInfo"));
 			game.Type("type inpTelNum 010-12345678", "type inpQQ 12", "click ContactOKButton");

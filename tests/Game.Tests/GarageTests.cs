@@ -81,7 +81,7 @@ public class GarageTests
 			game.Type("click UpdateTireButton", "wait 0.2");
 			Assert.Equal(1, CommonUtil.GetDataInt("Motor0Unit1Grade", 0));
 			Assert.Equal(300, CommonUtil.GetDataInt("GoldCount", 500));
-			Assert.Equal("800", game.Value("UpdateTire/costLabel"));
+			Assert.Equal("800", game.Value("UpdateTireButton/costLabel"));
 			game.Type("click UpdateGarageButton");
 			Buy(game, "ShowDiamondButton", "BuyDiamond0");
 			game.Type("click UpdateMotorButton", "wait 0.2", "click UpdateAllButton", "wait 0.2");

@@ -40,9 +40,8 @@ public class LoginTests
 			game.Type("type RegistDialog/ConfirmPassword abcdef", "click RegistButton", "wait 0.1");
 			Assert.True(game.Shows("RegistSuccessLoginButton/Label"));
 			game.Type("click RegistSuccessLoginButton", "wait 2");
-			Assert.Equal("menu: MAIN", game.Menu);
-			game.CloseAll();
-			game.Type("click UserCenterButton", "click LogoutButton", "wait 1", "click ShowRegistButton",
+			Assert.Equal("menu: START_LOAD", game.Menu);
+			game.Type("wait 10", "click PauseButton", "click PauseBackMainButton", "click UserCenterButton", "click LogoutButton", "wait 1", "click ShowRegistButton",
 				"type RegistDialog/Account amy@example.com", "type RegistDialog/Password abcdef", "type RegistDialog/ConfirmPassword abcdef", "click RegistButton", "wait 0.1");
 			Assert.Equal("This account already exists.", game.Value("RegistDialog/TipsLabel"));
 		}
@@ -104,6 +103,45 @@ public class LoginTests
 			game.CloseAll();
 			game.Type("click UserCenterButton", "click LogoutButton", "wait 1", "type LoginDialog/Password newpass1", "click OnlyLoginButton", "wait 2");
 			Assert.Equal("menu: MAIN", game.Menu);
+		}
+	}
+
+	[Fact]
+	public void AccountRegisteredAtOneStartLogsInAtTheNext()
+	{
+		using (Scene game = new Scene())
+		{
+			game.Type("click UserCenterButton", "click LogoutButton", "wait 1", "click ShowRegistButton", "type RegistDialog/Account bob@mail.com",
+				"type RegistDialog/Password secret1", "type RegistDialog/ConfirmPassword secret1", "click RegistButton", "wait 0.1",
+				"click RegistSuccessLoginButton", "wait 10", "click PauseButton", "click PauseBackMainButton", "click UserCenterButton", "click LogoutButton", "wait 1");
+			game.Restart().Type("wait 2");
+			Assert.Equal("[bob@mail.com]", game.Value("LoginDialog/Account"));
+			game.Type("type LoginDialog/Password secret1", "click OnlyLoginButton", "wait 2");
+			Assert.False(game.Shows("LoginDialog/errorLabel"));
+			Assert.Equal("menu: START_LOAD", game.Menu);
+		}
+	}
+
+	[Fact]
+	public void DailyRewardIsPaidOnceADayAndTheNextDayOffersTheNextDaysReward()
+	{
+		using (Scene game = new Scene())
+		{
+			MissionDataCollector.CollectCoinGet(40);
+			game.Restart().Type("wait 2");
+			Assert.Equal("menu: MAIN", game.Menu);
+			Assert.DoesNotContain("Reward", game.Dialogs);
+			Assert.Equal(40, CommonUtil.GetDataInt("DailyCoinGetCount", 0));
+			string file = Path.Combine(UnityEngine.Application.persistentDataPath, "Server.json");
+			JObject server = JObject.Parse(File.ReadAllText(file));
+			foreach (JProperty player in ((JObject)server["players"]).Properties())
+				if ((int)player.Value["getrwdday"] > 0) player.Value["getrwdday"] = (int)player.Value["getrwdday"] - 1;
+			File.WriteAllText(file, server.ToString());
+			game.Restart().Type("wait 2");
+			Assert.StartsWith("dialogs: Reward", game.Dialogs);
+			Assert.Equal("1", game.Value("Reward/count"));
+			game.Type("click ReceiveRewardButton", "wait 0.5");
+			Assert.Equal(700 + 300, CommonUtil.GetDataInt("GoldCount", 500));
 		}
 	}
 

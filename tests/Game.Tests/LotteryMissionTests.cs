@@ -23,7 +23,7 @@ public class LotteryMissionTests
 		using (Scene game = new Scene())
 		{
 			game.Type("click MissionButton", "wait 0.2");
-			Assert.Equal("0/50", game.Value("MissionRow0/progressLabel"));
+			Assert.Equal("0/50", game.Value("MissionRow0/progressSlider/progressLabel"));
 			game.Type("key escape");
 			MissionDataCollector.CollectCoinGet(60);
 			game.Type("click UserCenterButton", "key escape", "click MissionButton", "wait 0.2");
@@ -31,7 +31,25 @@ public class LotteryMissionTests
 			game.Type("click MissionRow0Receive", "wait 1.5");
 			Assert.Equal(700 + 500, CommonUtil.GetDataInt("GoldCount", 500));
 			Assert.Equal(1, CommonUtil.GetDataInt("Mission0Level", 0));
-			Assert.Equal("60/200", game.Value("MissionRow0/progressLabel"));
+			Assert.Equal("60/200", game.Value("MissionRow0/progressSlider/progressLabel"));
+		}
+	}
+
+	[Fact]
+	public void MusicSetOffStaysSilentAtTheNextStartAndAfterANewLogin()
+	{
+		using (Scene game = new Scene())
+		{
+			game.Type("click UserCenterButton", "click MusicToggle");
+			game.Restart().Type("wait 2");
+			Assert.False(SoundManager.instance.musicSource.isPlaying);
+			game.CloseAll();
+			game.Type("click UserCenterButton", "click LogoutButton", "wait 1", "click QuickLoginButton", "wait 2");
+			Assert.Equal("menu: MAIN", game.Menu);
+			Assert.False(SoundManager.instance.musicSource.isPlaying);
+			game.CloseAll();
+			game.Type("click UserCenterButton", "click MusicToggle");
+			Assert.True(SoundManager.instance.musicSource.isPlaying);
 		}
 	}
 

@@ -9,18 +9,20 @@ using Xunit;
 
 /// <summary>
 /// The game started as `dotnet run --project start` starts it, on a fresh server and saved prefs
-/// in a new temporary folder, with the log kept for the test to read.
+/// in a new temporary folder, with the log kept for the test to read; the player has been through
+/// the guide unless the test asks for a new player.
 /// </summary>
 public sealed class Scene : IDisposable
 {
 	private readonly StringWriter log = new StringWriter();
 	private readonly string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 
-	public Scene(bool toMainMenu = true)
+	public Scene(bool toMainMenu = true, bool isNewPlayer = false)
 	{
 		Debug.Writer = log;
-		GameServer.Reset();
 		AndroidJavaClass.networkConnected = true;
+		Application.persistentDataPath = folder;
+		if (!isNewPlayer) CommonUtil.SetDataBool("isNeedUpdateGuide", false);
 		Restart();
 		if (toMainMenu)
 		{
@@ -29,10 +31,11 @@ public sealed class Scene : IDisposable
 		}
 	}
 
-	/// <summary>Starts the program again on the same saved prefs and server.</summary>
+	/// <summary>Starts the program again on the same saved prefs and server state file.</summary>
 	public Scene Restart()
 	{
 		Application.persistentDataPath = folder;
+		GameServer.Reset();
 		GameData.Clear();
 		SceneBuilder.Load();
 		return this;

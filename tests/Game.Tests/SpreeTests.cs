@@ -81,6 +81,28 @@ public class SpreeTests
 	}
 
 	[Fact]
+	public void MonthCardPriceBundleRowsAndEventProgressShowTheCurrentValues()
+	{
+		using (Scene game = new Scene())
+		{
+			game.Type("click BigSpreeButton", "click BigSpreeShow/BigSpreeButton", "wait 0.1");
+			Assert.True(game.Shows("goMotorInfo/labMotorName"));
+			game.CloseAll();
+			game.Type("click MonthSpreeButton");
+			Assert.Equal("[ffff00]$[-] 2.99", game.Value("SpreeLayout/labCost"));
+			Assert.Equal("x300", game.Value("SpreeLayout/Content0/Count"));
+			Assert.False(game.Shows("SpreeLayout/Content1/Count"));
+			Assert.False(game.Shows("goMotorInfo/labMotorName"));
+			game.CloseAll();
+			game.Type("click ExchangeButton", "type exchangeCode RIDE2026", "click ExchangeOKButton", "wait 1");
+			game.CloseAll();
+			game.Type("click MainGarageButton", "wait 0.5", "click UpdateMotorButton", "click UpdateEngineButton", "click UpdateTireButton", "click UpdateNitrogenButton",
+				"wait 0.5", "click UpdateGarageButton", "click BackButton", "click EventCenterButton", "wait 0.2");
+			Assert.Equal("1200/1000", game.Value("EventContentItem02/labProgress"));
+		}
+	}
+
+	[Fact]
 	public void ClosingTheFreeBundleOfAShowPointShowsItsSecondTier()
 	{
 		using (Scene game = new Scene(false))

@@ -104,6 +104,8 @@ public class StoreTests
 			Assert.Equal("[ffff00]$[-] 0.99", game.Value("BuyDiamond0/payCountLabel"));
 			game.Type("click PayWay1");
 			Assert.Equal("[ffff00]IDR[-] 14850", game.Value("BuyDiamond0/payCountLabel"));
+			Assert.Equal("on", game.Value("STORE/PayWay1"));
+			Assert.Equal("off", game.Value("STORE/PayWay0"));
 		}
 	}
 
