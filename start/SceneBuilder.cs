@@ -248,11 +248,12 @@ public static partial class SceneBuilder
 		BuildMotors();
 		BuildPacks();
 		GuideExeMessage guide = Comp<GuideExeMessage>(game);
-		GameObject finish = null; // the last step's panel, FINISH
+		GameObject finish = null;
 		foreach (GuideType type in Enum.GetValues(typeof(GuideType)))
 		{
-			finish = Obj(guide.gameObject, type.ToString(), false);
-			Label(finish, "GuideTip", GuideText(type));
+			GameObject tip = Obj(guide.gameObject, type.ToString(), false);
+			Label(tip, "GuideTip", GuideText(type));
+			if (type == GuideType.FINISH) finish = tip;
 		}
 		Button(finish, "GuideFinishButton", guide, "EndGuideScene", "Continue");
 		GuideTipDialog next = Comp<GuideTipDialog>(finish, "GuideTipDialog");

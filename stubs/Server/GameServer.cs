@@ -2,8 +2,10 @@
 // and a JSON body) and answers with the codes and JSON shapes the game parses. Players (accounts,
 // balances, reward dates, claims, used codes and contact details), competition results and orders
 // are kept in Server.json under the engine's persistentDataPath, read at the first request and
-// written when they change; verification codes live for the run; a player's nickname is the name of the email account, so guests have none; the catalogue (switches, notices, events, bundles, ads, competitions, gift codes, multiplayer
-// rewards, AI players, leaderboard players) is seeded from ServerSeed.json beside the program.
+// written when they change; verification codes live for the run. A player's nickname is the name
+// of the email account, so guests have none. The catalogue (switches, notices, events, bundles,
+// ads, competitions, gift codes, multiplayer rewards, AI players, leaderboard players) is seeded
+// from ServerSeed.json beside the program.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
