@@ -441,7 +441,12 @@ public class PlayExeMessage : MonoBehaviour
 		isOver = true;
 		track = null;
 		GameData.isStartToPlay = false;
+		if (GameData.isInGuideScene)
+		{
+			GuideExeMessage.instance.CloseGuide();
+		}
 		GameData.isInGuideScene = GameData.useMissileEnable = false;
+		SoundManager.instance.ResumeMenuBackGroundMusic();
 		endBoard.SetActive(false);
 		MenuRootController.instance.ClearMenu();
 	}

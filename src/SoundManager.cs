@@ -37,6 +37,7 @@ public class SoundManager : MonoBehaviour
 
 	private void PlayMusic(AudioClip music)
 	{
+		musicSource.Stop();
 		musicSource.clip = music;
 		musicSource.loop = true;
 		if (!GameData.isMusicPaused)

@@ -20,7 +20,11 @@ public static partial class SceneBuilder
 		controller.rewardButtons = new GetCompetitionRewardButton[4];
 		for (int i = 0; i < 4; i++)
 		{
-			controller.rewardButtons[i] = ClickComp<GetCompetitionRewardButton>(summary, "CompetitionReward" + i, "Claim");
+			GetCompetitionRewardButton claim = Comp<GetCompetitionRewardButton>(summary, "CompetitionReward" + i);
+			claim.gameObject.AddComponent<UIButton>();
+			claim.giftIcon = Label(claim.gameObject, "Label", "Claim").gameObject;
+			claim.haveGet = Label(claim.gameObject, "haveGet", new StringHelper { Key = "UI_EVENTCONTENTITEMSHOW" }).gameObject;
+			controller.rewardButtons[i] = claim;
 		}
 		ClickComp<GetRewardButton>(summary, "GetRewardButton", "Refresh rewards");
 		ClickComp<ExchangeCompetitionRewardButton>(summary, "PrizeContactButton", "Prize contact");

@@ -90,6 +90,8 @@ public class CompetitionTests
 			game.Type("click GetRewardButton", "wait 0.5");
 			int gold = CommonUtil.GetDataInt("GoldCount", 500);
 			Assert.Equal("Sprint Hour", game.Value("CompetitionReward0/competitionName"));
+			Assert.Equal("Claim", game.Value("CompetitionReward0/Label"));
+			Assert.False(game.Shows("CompetitionReward0/haveGet"));
 			game.Type("click CompetitionReward0", "wait 0.2");
 			Assert.Equal("dialogs: GetReward", game.Dialogs);
 			Assert.Equal(gold + 300, CommonUtil.GetDataInt("GoldCount", 500));
@@ -97,6 +99,8 @@ public class CompetitionTests
 			game.CloseAll();
 			game.Type("click CompetitionReward0", "wait 0.2");
 			Assert.Equal(gold + 300, CommonUtil.GetDataInt("GoldCount", 500));
+			Assert.False(game.Shows("CompetitionReward0/Label"));
+			Assert.Equal("Claimed", game.Value("CompetitionReward0/haveGet"));
 		}
 	}
 

@@ -182,6 +182,33 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void GuideRaceLeftThroughThePauseLeavesNoTipOnTheMenus()
+	{
+		using (Scene game = new Scene(false, true))
+		{
+			game.Type("wait 8");
+			Assert.True(game.Shows("USE_MISSILE/GuideTip"));
+			game.Type("click PauseButton", "click PauseBackMainButton", "wait 1");
+			Assert.Equal("menu: MAIN", game.Menu);
+			Assert.False(game.Shows("GuideTip"));
+		}
+	}
+
+	[Fact]
+	public void LeavingARaceBringsBackTheMenuMusic()
+	{
+		using (Scene game = ToStart())
+		{
+			Assert.Same(SoundManager.instance.gameBackGroundMusic, SoundManager.instance.musicSource.clip);
+			game.Type("click PauseButton", "click PauseBackMainButton");
+			Assert.Same(SoundManager.instance.menuBackGroundMusic, SoundManager.instance.musicSource.clip);
+			Assert.True(SoundManager.instance.musicSource.isPlaying);
+			ToStart(game).Type("click PauseButton", "click PauseMusicToggle", "click PauseBackMainButton");
+			Assert.False(SoundManager.instance.musicSource.isPlaying);
+		}
+	}
+
+	[Fact]
 	public void RaceScreensShowWhatTheirCodeShowsAndLeadBackTowardTheMainMenu()
 	{
 		using (Scene game = ToStart())
