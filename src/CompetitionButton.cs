@@ -94,6 +94,7 @@ public class CompetitionButton : MonoBehaviour {
 							Interface.GetCompetitionInfo(true, (bool getCompInfo)=>{
 								if(getCompInfo)
 								{
+									CompetitionController.instance.tempComp = CompetitionController.instance.newComp;
 									if(CompetitionController.instance.GetCompCount() > 0)
 									{
 										MenuRootController.instance.ShowMenu(MenuType.COMPETITIONSUMMARY);
@@ -109,8 +110,6 @@ public class CompetitionButton : MonoBehaviour {
 								{
 									DialogRootController.instance.ShowDialog(DialogType.Timeout);
 								}
-								
-								CompetitionController.instance.tempComp = CompetitionController.instance.newComp;
 							});
 						}
 						else 

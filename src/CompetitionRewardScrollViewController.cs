@@ -20,8 +20,13 @@ public class CompetitionRewardScrollViewController : MonoBehaviour
         {
             return;
         }
-        // awardList is indexed in parallel with selectedComp.award, so both must have the same
-        // order and at least as many awards as lists. Nothing in this class assigns awardList.
+        // awardList is indexed in parallel with selectedComp.award: one list of reward texts per
+        // award.
+        awardList = new ArrayList[GameData.selectedComp.award.Length];
+        for (int i = 0; i < awardList.Length; i++)
+        {
+            awardList[i] = new ArrayList { CommonUtil.getRewardByType(GameData.selectedComp.award[i].awardtype, GameData.selectedComp.award[i].awardcount) };
+        }
         for (int i = 0; i < awardList.Length; i++)
         {
             if (GameData.selectedComp.award[i].ranking == 0)

@@ -41,11 +41,10 @@ public class CostInfo
                     if (value1 == 0)
                     {
                         string[] values = moneyValue.Split('#');
-                        // Split never returns an empty array, so this never fires; a string with
-                        // no '#' fails on values[1] instead.
-                        if (values.Length == 0)
+                        // A string with no '#' is the plain value that SetValue stored.
+                        if (values.Length != 2)
                         {
-                            return 0;
+                            return value;
                         }
                         value1 = int.Parse(values[0]);
                         value2 = int.Parse(values[1]);
@@ -57,9 +56,9 @@ public class CostInfo
                     if (value1 == 0)
                     {
                         string[] values = moneyValue.Split('#');
-                        if (values.Length == 0)
+                        if (values.Length != 2)
                         {
-                            return 0;
+                            return value;
                         }
                         value1 = int.Parse(values[0]);
                         value2 = int.Parse(values[1]);

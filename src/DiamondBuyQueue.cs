@@ -170,8 +170,7 @@ public class DiamondBuyQueue : MonoBehaviour
     {
         if (needDiamondCount > 0)
         {
-            // The fallback here is 0, while other readers of "DiamondCount" fall back to 20.
-            GameData.diamondCount = CommonUtil.GetDataInt("DiamondCount", 0);
+            GameData.diamondCount = CommonUtil.GetDataInt("DiamondCount", 20);
             if (GameData.diamondCount >= needDiamondCount)
             {
                 countLabel.text = needDiamondCount + "";

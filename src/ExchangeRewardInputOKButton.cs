@@ -23,7 +23,7 @@ public class ExchangeRewardInputOKButton : MonoBehaviour
 
     void OnClick()
     {
-        if (inpTelNum.value.Equals(string.Empty) || !(Regex.IsMatch(inpTelNum.value, "^\\(0\\d{2}\\)[- ]?\\d{8}$|^0\\d{2}[- ]?\\d{8}$|^\\(0\\d{3}\\)[- ]?\\d{7}$|^0\\d{3}[- ]?\\d{7}$") || Regex.IsMatch(inpTelNum.label.text, "^1\\d{10}$")))
+        if (inpTelNum.value.Equals(string.Empty) || !(Regex.IsMatch(inpTelNum.value, "^\\(0\\d{2}\\)[- ]?\\d{8}$|^0\\d{2}[- ]?\\d{8}$|^\\(0\\d{3}\\)[- ]?\\d{7}$|^0\\d{3}[- ]?\\d{7}$") || Regex.IsMatch(inpTelNum.value, "^1\\d{10}$")))
         {
             labTipInfo.text = XLocalization.Translator.Localize("EXCHANGEREWARDINPUTOKBUTTON");
             return;

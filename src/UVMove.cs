@@ -18,8 +18,8 @@ public class UVMove : MonoBehaviour {
 	void Update (){
 		
         //开始时间增量
-        timeWentY += speedY;
-		timeWentX += speedX;
+        timeWentY += speedY * Time.deltaTime;
+		timeWentX += speedX * Time.deltaTime;
         renderer.sharedMaterial.SetTextureOffset ( TexName ,new Vector2 ( timeWentX , timeWentY ) );
 		
 	}

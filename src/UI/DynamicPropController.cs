@@ -52,12 +52,8 @@ namespace UI
         {
             get
             {
-                if (_diamondData == null)
-                {
-                    // Cached after the first read; later changes to PropCount do not change the
-                    // chosen pack.
-                    _diamondData = DynamicDiamondController.instance.GetDiamondDataByNeedCount(DiamondCount);
-                }
+                // Chosen again on each read, so the pack follows later changes to PropCount.
+                _diamondData = DynamicDiamondController.instance.GetDiamondDataByNeedCount(DiamondCount);
                 return _diamondData;
             }
         }

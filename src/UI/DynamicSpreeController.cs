@@ -260,7 +260,7 @@ namespace UI
                 if (spIndex == 0)
                 {
                     currentSpIndex = 1;
-                    ShowSpreeByPointIndex(currentShowPointIndex, 1);
+                    return ShowSpreeByPointIndex(currentShowPointIndex, 1);
                 }
                 return false;
             }

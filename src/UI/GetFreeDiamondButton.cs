@@ -32,7 +32,7 @@ namespace UI
 
         public void GetFree()
         {
-            GameData.diamondCount = CommonUtil.GetDataInt("DiamondCount", 0);
+            GameData.diamondCount = CommonUtil.GetDataInt("DiamondCount", 20);
             GameData.diamondCount += freeCount;
             Interface.DiamondChange(GameData.diamondCount, false, null);
             btnGet.isEnabled = BillingManager.hasVideoAdsCache();

@@ -350,7 +350,7 @@ namespace UI
                     mType = getOneMotorInGrade(Random.Range(1, 4));
                     break;
                 case 3:
-                    mType = getOneMotorInGrade(Random.Range(2, 4));
+                    mType = getOneMotorInGrade(Random.Range(2, 5));
                     break;
                 case 4:
                     mType = getOneMotorInGrade(Random.Range(2, 5));

@@ -35,8 +35,7 @@ namespace UI
 
 
             labTitle.text = _data.PropData.propName + Translator.Localize("UI_DYNAMICPROPDIALOG");
-            // Changing the count here does not change the price shown, because the cached
-            // DiamondData sets it.
+            // The price shown is that of the pack covering this count.
             _data.PropCount = _data.backCount;
             sprPropIcon.spriteName = _data.PropData.propIconName;
 

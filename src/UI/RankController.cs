@@ -10,7 +10,7 @@ namespace UI
 	{
 		public static RankController instance;
 
-		public Dictionary<int, RankDataBase> rankDatas;
+		public Dictionary<int, RankDataBase> rankDatas = new Dictionary<int, RankDataBase>();
 		public int selectedID;
 
 		private int tempIndex = -1;

@@ -11,7 +11,7 @@ namespace XLocalization
 	public class StringHelper
 	{
 
-		public string Key;
+		public string Key = string.Empty;
 
 		private string userValue;
 
@@ -32,8 +32,7 @@ namespace XLocalization
 		}
 
 		/// <summary>
-		/// Key stays null here; assigning an empty string later makes the getters look up a null
-		/// key.
+		/// Key stays empty here, so an empty string assigned later looks up the empty key.
 		/// </summary>
 		public static implicit operator StringHelper (string str)
 		{

@@ -46,6 +46,17 @@ public class CompetitionTests
 			Assert.Equal(LevelType.CompetitionClassic, GameData.selectedLevel.levelType);
 			game.Type("click BackButton", "wait 0.2");
 			Assert.Equal("2", game.Value("labNewCount"));
+			// Sprint Hour ends, and the info request after the newer competition is announced fails.
+			game.Type("key escape", "wait 200", "click CompetitionButton");
+			AndroidJavaClass.networkConnected = false;
+			game.Type("wait 0");
+			AndroidJavaClass.networkConnected = true;
+			game.Type("wait 0.1");
+			Assert.Equal("dialogs: Timeout", game.Dialogs);
+			game.CloseAll();
+			game.Type("click CompetitionButton", "wait 0.5");
+			Assert.Equal("Sprint Hour", game.Value("Competition2/labName"));
+			Assert.Equal("0 min", game.Value("Competition2/labTime"));
 		}
 	}
 

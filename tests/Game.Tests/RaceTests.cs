@@ -267,9 +267,14 @@ public class RaceTests
 			Assert.Equal(0, CommonUtil.GetDataInt("Prop7Count", 0));
 			game.CloseAll();
 			game.Type("wait 2.5", "click UseAddNitroButton", "wait 0.1");
+			int diamonds = CommonUtil.GetDataInt("DiamondCount", 20);
+			for (int i = 0; i < 21; i++) game.Type("click PropDeficiencyRight");
+			Assert.Equal("72", game.Value("PropDeficiency/labCostCount"));
 			AndroidJavaClass.PayNextOrder();
 			game.Type("click PropDeficiencyBuy", "wait 0.5");
-			Assert.True(CommonUtil.GetDataInt("Prop7Count", 0) > 0);
+			Assert.Equal(24, CommonUtil.GetDataInt("Prop7Count", 0));
+			// The pack paid for covers the raised count: 300 diamonds, not the 60 of the first try.
+			Assert.Equal(diamonds + 300 - 72, CommonUtil.GetDataInt("DiamondCount", 20));
 		}
 	}
 }
