@@ -5,16 +5,16 @@ public enum DynamicSpreeItemType
 {
 	Gold,
 	Diamond,
-	EnergyDrink,
-	Health,
-	EquipLevel,
-	FortressLevel,
-	SpeedLevel,
-	FirePower,
-	Gun,
-	Convex,
-	Flower,
+	Missile,
+	StartSprint,
+	Reserve,
+	Shield,
+	RevivalSprint,
+	Performance,
+	Cactus,
+	Chain,
+	Bat,
 	Motor,
 	Season,
-	MacheteLevel
+	AddNitrogen
 }

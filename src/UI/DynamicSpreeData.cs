@@ -39,63 +39,63 @@ namespace UI{
 								dataForServer.Add("d", GameData.diamondCount + contents[i].count);
 							}
 							break;
-						case (int)DynamicSpreeItemType.EnergyDrink:
+						case (int)DynamicSpreeItemType.Missile:
 							if (dataForServer.ContainsKey("p6")) {
 								dataForServer["p6"] += contents[i].count;
 							} else {
 								dataForServer.Add("p6", GameData.propDatas[6].propCount + contents[i].count);
 							}
 							break;
-						case (int)DynamicSpreeItemType.Health:
+						case (int)DynamicSpreeItemType.StartSprint:
 							if (dataForServer.ContainsKey("p1")) {
 								dataForServer["p1"] += contents[i].count;
 							} else {
 								dataForServer.Add("p1", GameData.propDatas[1].propCount + contents[i].count);
 							}
 							break;
-						case (int)DynamicSpreeItemType.EquipLevel:
+						case (int)DynamicSpreeItemType.Reserve:
 							if (dataForServer.ContainsKey("p2")) {
 								dataForServer["p2"] += contents[i].count;
 							} else {
 								dataForServer.Add("p2", GameData.propDatas[2].propCount + contents[i].count);
 							}
 							break;
-						case (int)DynamicSpreeItemType.FortressLevel:
+						case (int)DynamicSpreeItemType.Shield:
 							if (dataForServer.ContainsKey("p3")) {
 								dataForServer["p3"] += contents[i].count;
 							} else {
 								dataForServer.Add("p3", GameData.propDatas[3].propCount + contents[i].count);
 							}
 							break;
-						case (int)DynamicSpreeItemType.SpeedLevel:
+						case (int)DynamicSpreeItemType.RevivalSprint:
 							if (dataForServer.ContainsKey("p4")) {
 								dataForServer["p4"] += contents[i].count;
 							} else {
 								dataForServer.Add("p4", GameData.propDatas[4].propCount + contents[i].count);
 							}
 							break;
-						case (int)DynamicSpreeItemType.FirePower:
+						case (int)DynamicSpreeItemType.Performance:
 							if (dataForServer.ContainsKey("p5")) {
 								dataForServer["p5"] += contents[i].count;
 							} else {
 								dataForServer.Add("p5", GameData.propDatas[5].propCount + contents[i].count);
 							}
 							break;
-						case (int)DynamicSpreeItemType.Gun:
+						case (int)DynamicSpreeItemType.Cactus:
 							if (dataForServer.ContainsKey("w3")) {
 								dataForServer["w3"] += contents[i].count;
 							} else {
 								dataForServer.Add("w3", GameData.weaponDatas[3].weaponCount + contents[i].count);
 							}
 							break;
-						case (int)DynamicSpreeItemType.Convex:
+						case (int)DynamicSpreeItemType.Chain:
 							if (dataForServer.ContainsKey("w2")) {
 								dataForServer["w2"] += contents[i].count;
 							} else {
 								dataForServer.Add("w2", GameData.weaponDatas[2].weaponCount + contents[i].count);
 							}
 							break;
-						case (int)DynamicSpreeItemType.Flower:
+						case (int)DynamicSpreeItemType.Bat:
 							if (dataForServer.ContainsKey("w1")) {
 								dataForServer["w1"] += contents[i].count;
 							} else {
@@ -131,7 +131,7 @@ namespace UI{
 						case (int)DynamicSpreeItemType.Season:
 							dataForServer.Add("s", contents[i].count);
 							break;
-                        case (int)DynamicSpreeItemType.MacheteLevel:
+                        case (int)DynamicSpreeItemType.AddNitrogen:
                             if (dataForServer.ContainsKey("p7"))
                             {
                                 dataForServer["p7"] += contents[i].count;
@@ -248,47 +248,47 @@ namespace UI{
                         CommonUtil.SetDataInt("DiamondCount", UserAllInfo.allInfo.diamond, true);
                         TalkingDataAnalytics.CurrencyReward(contents[j].count, false, (string)spreeName);
                         break;
-                    case (int)DynamicSpreeItemType.EnergyDrink:
+                    case (int)DynamicSpreeItemType.Missile:
                         UserAllInfo.allInfo.propDatas[6].propCount = GameData.propDatas[6].propCount += contents[j].count;
                         CommonUtil.SetDataInt("Prop" + 6 + "Count", GameData.propDatas[6].propCount, true);
                         TalkingDataAnalytics.ItemPurchase(XLocalization.Translator.Localize("COMMONUTIL_43"), contents[j].count, null);
                         break;
-                    case (int)DynamicSpreeItemType.Health:
+                    case (int)DynamicSpreeItemType.StartSprint:
                         UserAllInfo.allInfo.propDatas[1].propCount = GameData.propDatas[1].propCount += contents[j].count;
                         CommonUtil.SetDataInt("Prop" + 1 + "Count", GameData.propDatas[1].propCount, true);
                         TalkingDataAnalytics.ItemPurchase(XLocalization.Translator.Localize("COMMONUTIL_44"), contents[j].count, null);
                         break;
-                    case (int)DynamicSpreeItemType.EquipLevel:
+                    case (int)DynamicSpreeItemType.Reserve:
                         UserAllInfo.allInfo.propDatas[2].propCount = GameData.propDatas[2].propCount += contents[j].count;
                         CommonUtil.SetDataInt("Prop" + 2 + "Count", GameData.propDatas[2].propCount, true);
                         TalkingDataAnalytics.ItemPurchase(XLocalization.Translator.Localize("COMMONUTIL_45"), contents[j].count, null);
                         break;
-                    case (int)DynamicSpreeItemType.FortressLevel:
+                    case (int)DynamicSpreeItemType.Shield:
                         UserAllInfo.allInfo.propDatas[3].propCount = GameData.propDatas[3].propCount += contents[j].count;
                         CommonUtil.SetDataInt("Prop" + 3 + "Count", GameData.propDatas[3].propCount, true);
                         TalkingDataAnalytics.ItemPurchase(XLocalization.Translator.Localize("COMMONUTIL_46"), contents[j].count, null);
                         break;
-                    case (int)DynamicSpreeItemType.SpeedLevel:
+                    case (int)DynamicSpreeItemType.RevivalSprint:
                         UserAllInfo.allInfo.propDatas[4].propCount = GameData.propDatas[4].propCount += contents[j].count;
                         CommonUtil.SetDataInt("Prop" + 4 + "Count", GameData.propDatas[4].propCount, true);
                         TalkingDataAnalytics.ItemPurchase(XLocalization.Translator.Localize("COMMONUTIL_47"), contents[j].count, null);
                         break;
-                    case (int)DynamicSpreeItemType.FirePower:
+                    case (int)DynamicSpreeItemType.Performance:
                         UserAllInfo.allInfo.propDatas[5].propCount = GameData.propDatas[5].propCount += contents[j].count;
                         CommonUtil.SetDataInt("Prop" + 5 + "Count", GameData.propDatas[5].propCount, true);
                         TalkingDataAnalytics.ItemPurchase(XLocalization.Translator.Localize("COMMONUTIL_48"), contents[j].count, null);
                         break;
-                    case (int)DynamicSpreeItemType.Gun:
+                    case (int)DynamicSpreeItemType.Cactus:
                         UserAllInfo.allInfo.weaponDatas[3].weaponCount = GameData.weaponDatas[3].weaponCount += contents[j].count;
                         CommonUtil.SetDataInt("Weapon" + 3 + "Count", GameData.weaponDatas[3].weaponCount, true);
                         TalkingDataAnalytics.ItemPurchase(XLocalization.Translator.Localize("COMMONUTIL_50"), contents[j].count, null);
                         break;
-                    case (int)DynamicSpreeItemType.Convex:
+                    case (int)DynamicSpreeItemType.Chain:
                         UserAllInfo.allInfo.weaponDatas[2].weaponCount = GameData.weaponDatas[2].weaponCount += contents[j].count;
                         CommonUtil.SetDataInt("Weapon" + 2 + "Count", GameData.weaponDatas[2].weaponCount, true);
                         TalkingDataAnalytics.ItemPurchase(XLocalization.Translator.Localize("COMMONUTIL_51"), contents[j].count, null);
                         break;
-                    case (int)DynamicSpreeItemType.Flower:
+                    case (int)DynamicSpreeItemType.Bat:
                         UserAllInfo.allInfo.weaponDatas[1].weaponCount = GameData.weaponDatas[1].weaponCount += contents[j].count;
                         CommonUtil.SetDataInt("Weapon" + 1 + "Count", GameData.weaponDatas[1].weaponCount, true);
                         TalkingDataAnalytics.ItemPurchase(XLocalization.Translator.Localize("COMMONUTIL_52"), contents[j].count, null);
@@ -347,7 +347,7 @@ namespace UI{
                             TalkingDataAnalytics.ItemPurchase(XLocalization.Translator.Localize("COMMONUTIL_55") + i, 1, null);
                         }
                         break;
-                    case (int)DynamicSpreeItemType.MacheteLevel:
+                    case (int)DynamicSpreeItemType.AddNitrogen:
                             UserAllInfo.allInfo.propDatas[7].propCount = GameData.propDatas[7].propCount += contents[j].count;
                             CommonUtil.SetDataInt("Prop" + 7 + "Count", GameData.propDatas[7].propCount, true);
                             TalkingDataAnalytics.ItemPurchase(XLocalization.Translator.Localize("COMMONUTIL_49"), contents[j].count, null);
