@@ -1,9 +1,7 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class CommonUtil {
     private const string encryptKey = "Readyuny";
-    static Dictionary<string, int> jt;
     /// <summary>
     /// The key is stored as its MD5-16 hash and the value is DES-encrypted, so raw PlayerPrefs
     /// entries cannot be read by name. Passing isSave false leaves the write in memory until
@@ -337,70 +335,68 @@ public class CommonUtil {
             case 2:	//导弹
                 GameData.propDatas[6].propCount += awardCount;
                 UserAllInfo.allInfo.propDatas[6].propCount = GameData.propDatas[6].propCount;
-				// Trim removes the trailing space, so this key is "Prop6Count". Other code reading
-				// the prop counts must build the same key.
-				CommonUtil.SetDataInt("Prop ". Trim() + 6 + "Count", GameData.propDatas[6].propCount);
+				CommonUtil.SetDataInt("Prop" + 6 + "Count", GameData.propDatas[6].propCount);
 				TalkingDataAnalytics.ItemPurchase(XLocalization.Translator.Localize("COMMONUTIL_43"),awardCount,null);
                 break;
             case 3:	//起步加速
                 GameData.propDatas[1].propCount += awardCount;
                 UserAllInfo.allInfo.propDatas[1].propCount = GameData.propDatas[1].propCount;
-				CommonUtil.SetDataInt("Prop ". Trim() + 1 + "Count", GameData.propDatas[1].propCount);
+				CommonUtil.SetDataInt("Prop" + 1 + "Count", GameData.propDatas[1].propCount);
 				TalkingDataAnalytics.ItemPurchase(XLocalization.Translator.Localize("COMMONUTIL_44"),awardCount,null);
                 break;
             case 4:	//转速翻倍
                 GameData.propDatas[2].propCount += awardCount;
                 UserAllInfo.allInfo.propDatas[2].propCount = GameData.propDatas[2].propCount;
-				CommonUtil.SetDataInt("Prop ". Trim() + 2 + "Count", GameData.propDatas[2].propCount);
+				CommonUtil.SetDataInt("Prop" + 2 + "Count", GameData.propDatas[2].propCount);
 				TalkingDataAnalytics.ItemPurchase(XLocalization.Translator.Localize("COMMONUTIL_45"),awardCount,null);
                 break;
             case 5:	//车子护盾
                 GameData.propDatas[3].propCount += awardCount;
                 UserAllInfo.allInfo.propDatas[3].propCount = GameData.propDatas[3].propCount;
-				CommonUtil.SetDataInt("Prop ". Trim() + 3 + "Count", GameData.propDatas[3].propCount);
+				CommonUtil.SetDataInt("Prop" + 3 + "Count", GameData.propDatas[3].propCount);
 				TalkingDataAnalytics.ItemPurchase(XLocalization.Translator.Localize("COMMONUTIL_46"),awardCount,null);
                 break;
             case 6:	//复活加速
                 GameData.propDatas[4].propCount += awardCount;
                 UserAllInfo.allInfo.propDatas[4].propCount = GameData.propDatas[4].propCount;
-				CommonUtil.SetDataInt("Prop ". Trim() + 4 + "Count", GameData.propDatas[4].propCount);
+				CommonUtil.SetDataInt("Prop" + 4 + "Count", GameData.propDatas[4].propCount);
 				TalkingDataAnalytics.ItemPurchase(XLocalization.Translator.Localize("COMMONUTIL_47"),awardCount,null);
                 break;
             case 7:	//极速转换
                 GameData.propDatas[5].propCount += awardCount;
                 UserAllInfo.allInfo.propDatas[5].propCount = GameData.propDatas[5].propCount;
-				CommonUtil.SetDataInt("Prop ". Trim() + 5 + "Count", GameData.propDatas[5].propCount);
+				CommonUtil.SetDataInt("Prop" + 5 + "Count", GameData.propDatas[5].propCount);
 				TalkingDataAnalytics.ItemPurchase(XLocalization.Translator.Localize("COMMONUTIL_48"),awardCount,null);
                 break;
             case 13:	//加速
                 GameData.propDatas[7].propCount += awardCount;
                 UserAllInfo.allInfo.propDatas[7].propCount = GameData.propDatas[7].propCount;
-				CommonUtil.SetDataInt("Prop ". Trim() + 7 + "Count", GameData.propDatas[7].propCount);
+				CommonUtil.SetDataInt("Prop" + 7 + "Count", GameData.propDatas[7].propCount);
 				TalkingDataAnalytics.ItemPurchase(XLocalization.Translator.Localize("COMMONUTIL_49"),awardCount,null);
                 break;
             case 8:	//机械臂
                 GameData.weaponDatas[3].weaponCount += awardCount;
                 UserAllInfo.allInfo.weaponDatas[3].weaponCount = GameData.weaponDatas[3].weaponCount;
-				CommonUtil.SetDataInt("Weapon ". Trim() + 3 + "Count", GameData.weaponDatas[3].weaponCount);
+				CommonUtil.SetDataInt("Weapon" + 3 + "Count", GameData.weaponDatas[3].weaponCount);
 				TalkingDataAnalytics.ItemPurchase(XLocalization.Translator.Localize("COMMONUTIL_50"),awardCount,null);
                 break;
             case 9:	//链锤
                 GameData.weaponDatas[2].weaponCount += awardCount;
                 UserAllInfo.allInfo.weaponDatas[2].weaponCount = GameData.weaponDatas[2].weaponCount;
-				CommonUtil.SetDataInt("Weapon ". Trim() + 2 + "Count", GameData.weaponDatas[2].weaponCount);
+				CommonUtil.SetDataInt("Weapon" + 2 + "Count", GameData.weaponDatas[2].weaponCount);
 				TalkingDataAnalytics.ItemPurchase(XLocalization.Translator.Localize("COMMONUTIL_51"),awardCount,null);
                 break;
             case 10:	//球棒
                 GameData.weaponDatas[1].weaponCount += awardCount;
                 UserAllInfo.allInfo.weaponDatas[1].weaponCount = GameData.weaponDatas[1].weaponCount;
-				CommonUtil.SetDataInt("Weapon ". Trim() + 1 + "Count", GameData.weaponDatas[1].weaponCount);
+				CommonUtil.SetDataInt("Weapon" + 1 + "Count", GameData.weaponDatas[1].weaponCount);
 				TalkingDataAnalytics.ItemPurchase(XLocalization.Translator.Localize("COMMONUTIL_52"),awardCount,null);
                 break;
             case 11:	//车
                 // Here awardCount is used as the motor index, so it must be a valid index into
                 // both motorDatas arrays or the access throws.
                 UserAllInfo.allInfo.motorDatas[awardCount].isLock = GameData.motorDatas[awardCount].isLock = false;
-				CommonUtil.SetDataBool("Motor " . Trim() + awardCount + "Lock", GameData.motorDatas[awardCount].isLock);
+				CommonUtil.SetDataBool("Motor" + awardCount + "Lock", GameData.motorDatas[awardCount].isLock);
 				TalkingDataAnalytics.ItemPurchase(XLocalization.Translator.Localize("COMMONUTIL_53")+(string)MotorShowController.instance.GetMotorDataFromBack(awardCount).motorName,1,null);
                 break;
             case 12:	//赛季
@@ -409,11 +405,11 @@ public class CommonUtil {
                 for (int i = 0; i < awardCount; i++ )
                 {
                     UserAllInfo.allInfo.seasonDatas[i].isLock = GameData.seasonDatas[i].isLock = false;
-					CommonUtil.SetDataBool("Season " . Trim() + i + "Lock", false);
+					CommonUtil.SetDataBool("Season" + i + "Lock", false);
 					TalkingDataAnalytics.ItemPurchase(XLocalization.Translator.Localize("COMMONUTIL_54")+i+"L:0",1,null);
                     
                     UserAllInfo.allInfo.seasonDatas[i].levelDatas[0].isLock = GameData.seasonDatas[i].levelDatas[0].isLock = false;
-					CommonUtil.SetDataBool("Season " . Trim() + i + "Level " . Trim() + 0 + "Lock", false);
+					CommonUtil.SetDataBool("Season" + i + "Level" + 0 + "Lock", false);
 					TalkingDataAnalytics.ItemPurchase(XLocalization.Translator.Localize("COMMONUTIL_55")+i,1,null);
 
                 }

@@ -470,7 +470,6 @@ public class MultiRewardInfo
 public class MultiReward
 {
 	public List<MultiRewardData> rwdList;
-	private static Dictionary<string, int> px;
 
 	public MultiReward()
 	{
