@@ -313,65 +313,47 @@ namespace UI
                         TalkingDataAnalytics.CurrencyReward(rewardItem.count, false, Translator.Localize("UI_EVENTCONTENTITEM"));
                         break;
                     case 2:
-                        var userPropData = UserAllInfo.allInfo.propDatas[6];
-                        var propData = GameData.propDatas[6];
-                        userPropData.propCount = propData.propCount = propData.propCount + rewardItem.count;
+                        UserAllInfo.allInfo.propDatas[6].propCount = GameData.propDatas[6].propCount += rewardItem.count;
                         CommonUtil.SetDataInt("Prop" + 6 + "Count", GameData.propDatas[6].propCount, true);
                         TalkingDataAnalytics.ItemPurchase(Translator.Localize("COMMONUTIL_43"), rewardItem.count);
                         break;
                     case 3:
-                        var userPropData1 = UserAllInfo.allInfo.propDatas[1];
-                        var propData1 = GameData.propDatas[1];
-                        userPropData1.propCount = propData1.propCount = propData1.propCount + rewardItem.count;
+                        UserAllInfo.allInfo.propDatas[1].propCount = GameData.propDatas[1].propCount += rewardItem.count;
                         CommonUtil.SetDataInt("Prop" + 1 + "Count", GameData.propDatas[1].propCount, true);
                         TalkingDataAnalytics.ItemPurchase(Translator.Localize("COMMONUTIL_44"), rewardItem.count);
                         break;
                     case 4:
-                        var userPropData2 = UserAllInfo.allInfo.propDatas[2];
-                        var propData2 = GameData.propDatas[2];
-                        userPropData2.propCount = propData2.propCount = propData2.propCount + rewardItem.count;
+                        UserAllInfo.allInfo.propDatas[2].propCount = GameData.propDatas[2].propCount += rewardItem.count;
                         CommonUtil.SetDataInt("Prop" + 2 + "Count", GameData.propDatas[2].propCount, true);
                         TalkingDataAnalytics.ItemPurchase(Translator.Localize("COMMONUTIL_45"), rewardItem.count);
                         break;
                     case 5:
-                        var userPropData3 = UserAllInfo.allInfo.propDatas[3];
-                        var propData3 = GameData.propDatas[3];
-                        userPropData3.propCount = propData3.propCount = propData3.propCount + rewardItem.count;
+                        UserAllInfo.allInfo.propDatas[3].propCount = GameData.propDatas[3].propCount += rewardItem.count;
                         CommonUtil.SetDataInt("Prop" + 3 + "Count", GameData.propDatas[3].propCount, true);
                         TalkingDataAnalytics.ItemPurchase(Translator.Localize("COMMONUTIL_46"), rewardItem.count);
                         break;
                     case 6:
-                        var userPropData4 = UserAllInfo.allInfo.propDatas[4];
-                        var propData4 = GameData.propDatas[4];
-                        userPropData4.propCount = propData4.propCount = propData4.propCount + rewardItem.count;
+                        UserAllInfo.allInfo.propDatas[4].propCount = GameData.propDatas[4].propCount += rewardItem.count;
                         CommonUtil.SetDataInt("Prop" + 4 + "Count", GameData.propDatas[4].propCount, true);
                         TalkingDataAnalytics.ItemPurchase(Translator.Localize("COMMONUTIL_47"), rewardItem.count);
                         break;
                     case 7:
-                        var userPropData5 = UserAllInfo.allInfo.propDatas[5];
-                        var propData5 = GameData.propDatas[5];
-                        userPropData5.propCount = propData5.propCount = propData5.propCount + rewardItem.count;
+                        UserAllInfo.allInfo.propDatas[5].propCount = GameData.propDatas[5].propCount += rewardItem.count;
                         CommonUtil.SetDataInt("Prop" + 5 + "Count", GameData.propDatas[5].propCount, true);
                         TalkingDataAnalytics.ItemPurchase(Translator.Localize("COMMONUTIL_48"), rewardItem.count);
                         break;
                     case 8:
-                        var userWeaponData = UserAllInfo.allInfo.weaponDatas[3];
-                        var weaponData = GameData.weaponDatas[3];
-                        userWeaponData.weaponCount = weaponData.weaponCount = weaponData.weaponCount + rewardItem.count;
+                        UserAllInfo.allInfo.weaponDatas[3].weaponCount = GameData.weaponDatas[3].weaponCount += rewardItem.count;
                         CommonUtil.SetDataInt("Weapon" + 3 + "Count", GameData.weaponDatas[3].weaponCount, true);
                         TalkingDataAnalytics.ItemPurchase(Translator.Localize("COMMONUTIL_50"), rewardItem.count);
                         break;
                     case 9:
-                        var userWeaponData1 = UserAllInfo.allInfo.weaponDatas[2];
-                        var weaponData1 = GameData.weaponDatas[2];
-                        userWeaponData1.weaponCount = weaponData1.weaponCount = weaponData1.weaponCount + rewardItem.count;
+                        UserAllInfo.allInfo.weaponDatas[2].weaponCount = GameData.weaponDatas[2].weaponCount += rewardItem.count;
                         CommonUtil.SetDataInt("Weapon" + 2 + "Count", GameData.weaponDatas[2].weaponCount, true);
                         TalkingDataAnalytics.ItemPurchase(Translator.Localize("COMMONUTIL_51"), rewardItem.count);
                         break;
                     case 10:
-                        var userWeaponData2 = UserAllInfo.allInfo.weaponDatas[1];
-                        var weaponData2 = GameData.weaponDatas[1];
-                        userWeaponData2.weaponCount = weaponData2.weaponCount = weaponData2.weaponCount + rewardItem.count;
+                        UserAllInfo.allInfo.weaponDatas[1].weaponCount = GameData.weaponDatas[1].weaponCount += rewardItem.count;
                         CommonUtil.SetDataInt("Weapon" + 1 + "Count", GameData.weaponDatas[1].weaponCount, true);
                         TalkingDataAnalytics.ItemPurchase(Translator.Localize("COMMONUTIL_52"), rewardItem.count);
                         break;
@@ -390,9 +372,7 @@ namespace UI
 
                         break;
                     case 13:
-                        var userPropData7 = UserAllInfo.allInfo.propDatas[7];
-                        var propData7 = GameData.propDatas[7];
-                        userPropData7.propCount = propData7.propCount = propData7.propCount + rewardItem.count;
+                        UserAllInfo.allInfo.propDatas[7].propCount = GameData.propDatas[7].propCount += rewardItem.count;
                         CommonUtil.SetDataInt("Prop" + 7 + "Count", GameData.propDatas[7].propCount, true);
                         TalkingDataAnalytics.ItemPurchase(Translator.Localize("COMMONUTIL_49"), rewardItem.count);
                         break;
