@@ -38,7 +38,7 @@ namespace UI
         public void CostSuccess(Action<bool> next=null)
         {
             GameData.diamondCount = CommonUtil.GetDataInt("DiamondCount", 20);
-            Interface.DiamondChange(GameData.diamondCount + count, true, new Action<bool>(
+            Interface.DiamondChange(GameData.diamondCount + count, true,
                 (ondone) =>
                 {
                     SoundManager.instance.PlayBuySuccess();
@@ -46,7 +46,7 @@ namespace UI
                         next(true);
                     else
                         costInfo.ShowSuccess();
-                }));
+                });
 
             // A charge of 6 or more counts as the first recharge, but only while the flag is still
             // unset.

@@ -37,7 +37,7 @@ namespace UI
         public void CostSuccess(Action<bool> next=null)
         {
             GameData.goldCount = CommonUtil.GetDataInt("GoldCount", 500);
-            Interface.GoldChange(GameData.goldCount + count, true, new Action<bool>(
+            Interface.GoldChange(GameData.goldCount + count, true,
             (ondone) =>
             {
                 SoundManager.instance.PlayBuySuccess();
@@ -45,7 +45,7 @@ namespace UI
                     next(true);
                 else
                     costInfo.ShowSuccess();
-            }));
+            });
 
             // Shares the diamond first-recharge flag, so a gold purchase can also set it.
             if (costInfo.Value >= 6 && !GameData.hasRechargeDiamond)                //首次充值

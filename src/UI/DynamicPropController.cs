@@ -133,10 +133,10 @@ namespace UI
             TalkingDataAnalytics.ItemPurchase(PropData.propInfo.type, PropCount, DiamondCount * CostInfo.DiamondToGold);
 
             // The balance is lowered in memory as an argument, before the server call completes.
-            Interface.DiamondBuyProp(propId, GameData.propDatas[propId].propCount + PropCount, GameData.diamondCount = GameData.diamondCount - DiamondCount, new Action<bool>((ondone) =>
+            Interface.DiamondBuyProp(propId, GameData.propDatas[propId].propCount + PropCount, GameData.diamondCount = GameData.diamondCount - DiamondCount, (ondone) =>
             {
                 DialogRootController.instance.ShowDialog(DialogType.BuySuccess);
-            }));
+            });
         }
 
         /// <summary>
@@ -148,10 +148,10 @@ namespace UI
 
             TalkingDataAnalytics.ItemPurchase(PropData.propInfo.type, PropCount, DiamondData.costInfo);
 
-            Interface.PropCountChange(propId, GameData.propDatas[propId].propCount + PropCount, new Action<bool>((ondone) =>
+            Interface.PropCountChange(propId, GameData.propDatas[propId].propCount + PropCount, (ondone) =>
             {
                 DialogRootController.instance.ShowDialog(DialogType.BuySuccess);
-            }));
+            });
         }
     }
 

@@ -246,7 +246,7 @@ namespace UI{
                         GameData.diamondCount = CommonUtil.GetDataInt("DiamondCount", 20);
                         UserAllInfo.allInfo.diamond = GameData.diamondCount = GameData.diamondCount + contents[j].count;
                         CommonUtil.SetDataInt("DiamondCount", UserAllInfo.allInfo.diamond, true);
-                        TalkingDataAnalytics.CurrencyReward(contents[j].count, false, (string)spreeName);
+                        TalkingDataAnalytics.CurrencyReward(contents[j].count, false, spreeName);
                         break;
                     case (int)DynamicSpreeItemType.Missile:
                         UserAllInfo.allInfo.propDatas[6].propCount = GameData.propDatas[6].propCount += contents[j].count;
@@ -322,14 +322,14 @@ namespace UI{
                                     GameData.goldCount = CommonUtil.GetDataInt("GoldCount", 500);
                                     UserAllInfo.allInfo.gold = GameData.goldCount += data.unLockCost.Value;
                                     CommonUtil.SetDataInt("GoldCount", UserAllInfo.allInfo.gold, true);
-                                    TalkingDataAnalytics.CurrencyReward(data.unLockCost.Value, true, (string)spreeName);
+                                    TalkingDataAnalytics.CurrencyReward(data.unLockCost.Value, true, spreeName);
                                     break;
                                 case CostType.Diamond:
                                 case CostType.Lottery:
                                     GameData.diamondCount = CommonUtil.GetDataInt("DiamondCount", 20);
                                     UserAllInfo.allInfo.diamond = GameData.diamondCount += data.unLockCost.Value;
                                     CommonUtil.SetDataInt("DiamondCount", UserAllInfo.allInfo.diamond, true);
-                                    TalkingDataAnalytics.CurrencyReward(data.unLockCost.Value, false, (string)spreeName);
+                                    TalkingDataAnalytics.CurrencyReward(data.unLockCost.Value, false, spreeName);
                                     break;
                             }
                             isConvert = true;
