@@ -73,7 +73,7 @@ public class EndCompInfo : MonoBehaviour
                         TalkingDataAnalytics.CurrencyReward(GetCoinCount, true, "S:" + GameData.selectedLevel.seasonIndex + ",L:" + GameData.selectedLevel.levelIndex + ",T:" + GameData.selectedLevel.levelType.ToString() + ",N:" + GameData.selectedLevel.levelName);
 
                         // Spree and mission updates run only after both calls have succeeded.
-                        UI.DynamicSpreeController.instance.ShowSpreeByPointIndex(3);
+                        UI.DynamicSpreeController.instance.ShowSpreeByPointIndex((int)SpreePointIndex.CompetitionEnd);
                         Interface.MissionCountChange(null);
                     }
                 });

@@ -29,7 +29,7 @@ public class ExchangeInputOKButton : MonoBehaviour
                     case -1 :
                         DialogRootController.instance.ShowDialog(DialogType.Timeout);
                         break;
-                    case 10000 ://兑换成功
+                    case Interface.CodeSuccess ://兑换成功
                         labError.text = string.Empty;
                         setArrayList();
                         for (int i = 0; i < CompetitionController.instance.exchangeRewardsArray.Length; i++)

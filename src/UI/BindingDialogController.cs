@@ -57,7 +57,7 @@ namespace UI
 						case -1:
 							AccountLoginController.instance.ShowFirstEnterGameTip();
 							break;
-						case 10000:
+						case Interface.CodeSuccess:
 							AccountLoginController.instance.SetLoginInfo();
 							AccountLoginController.instance.ShowBindingSuccessDialog();
 							break;

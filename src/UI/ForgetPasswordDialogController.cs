@@ -59,7 +59,7 @@ namespace UI
 						case -1:
                             Tips.text = XLocalization.Translator.Localize("UI_FORGETPASSWORDDIALOGCONTROLLER_4");
 							break;
-						case 10000:
+						case Interface.CodeSuccess:
 							Tips.text = XLocalization.Translator.Localize("UI_FORGETPASSWORDDIALOGCONTROLLER_5");
 							CDTime = 60;
 							InvokeRepeating("UpdateCDCode",0.0f,1.0f);
@@ -133,7 +133,7 @@ namespace UI
 						case -1:
                             Tips.text = XLocalization.Translator.Localize("UI_FORGETPASSWORDDIALOGCONTROLLER_11");
 							break;
-						case 10000:
+						case Interface.CodeSuccess:
                             Tips.text = XLocalization.Translator.Localize("UI_FORGETPASSWORDDIALOGCONTROLLER_12");
 							
 							GameData.isAutoLogin = true;

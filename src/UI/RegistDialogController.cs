@@ -64,7 +64,7 @@ namespace UI
 						case -1:
 							AccountLoginController.instance.ShowFirstEnterGameTip();
 							break;
-						case 10000:
+						case Interface.CodeSuccess:
 							
 							GameData.isAutoLogin = true;
 							

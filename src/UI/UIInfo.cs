@@ -345,7 +345,7 @@ namespace UI {
 
         //显示服务器的各种信息
         public static void ShowSeverInfo() {
-            DynamicSpreeController.instance.ShowSpreeByPointIndex(1, 0);
+            DynamicSpreeController.instance.ShowSpreeByPointIndex((int)SpreePointIndex.Login, 0);
             if (EventController.instance.GetEventCount() > 0) {
                 DialogRootController.instance.ShowDialog(DialogType.EventCenter);
             }
