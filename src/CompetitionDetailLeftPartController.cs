@@ -256,9 +256,7 @@ public class CompetitionDetailLeftPartController : MonoBehaviour
     private int getRewardRankCount(int nowCompetitionPos)
     {
 
-        int num = 0;
-
-        return num;
+        return 0;
     }
 
     private string getLeftTime()

@@ -22,12 +22,12 @@ public class EquipmentRate {
 	/// </summary>
 	public static void InitERP()
 	{
-		int num = SystemInfo.processorCount;
-		if(num < 2)
+		int processorCount = SystemInfo.processorCount;
+		if(processorCount < 2)
 		{
 			currentEPR = EPR.Low;
 		}
-		else if(num == 2)
+		else if(processorCount == 2)
 		{
 			currentEPR = EPR.Mid;
 		}

@@ -45,34 +45,34 @@ namespace UI
             spreeDatas = new List<DynamicSpreeData>();
 
             DynamicSpreeData spreeData;
-            foreach (Newtonsoft.Json.Linq.JToken jarray in data)
+            foreach (Newtonsoft.Json.Linq.JToken spreeJson in data)
             {
                 spreeData = new DynamicSpreeData();
 
                 // A failed parse leaves the id at 0, and missing keys throw instead.
-                int.TryParse(jarray["id"].ToString(), out spreeData.spreeId);
+                int.TryParse(spreeJson["id"].ToString(), out spreeData.spreeId);
 
-                spreeData.spreeName = jarray["name"].ToString();
+                spreeData.spreeName = spreeJson["name"].ToString();
 
-                spreeData.iconName = jarray["icon"].ToString();
+                spreeData.iconName = spreeJson["icon"].ToString();
 
 
                 DynamicSpreeItem spreeItem;
 
 
 
-                Newtonsoft.Json.Linq.JArray array0 = jarray["award"] as Newtonsoft.Json.Linq.JArray;
-                if (array0 != null)
+                Newtonsoft.Json.Linq.JArray awards = spreeJson["award"] as Newtonsoft.Json.Linq.JArray;
+                if (awards != null)
                 {
-                    for (int i = 0; i < array0.Count; i++)
+                    for (int i = 0; i < awards.Count; i++)
                     {
                         spreeItem = new DynamicSpreeItem();
 
-                        Newtonsoft.Json.Linq.JArray array = array0[i] as Newtonsoft.Json.Linq.JArray;
+                        Newtonsoft.Json.Linq.JArray award = awards[i] as Newtonsoft.Json.Linq.JArray;
 
                         // Each award entry is an [itemId, count] pair.
-                        int.TryParse(array[0].ToString(), out spreeItem.itemId);
-                        int.TryParse(array[1].ToString(), out spreeItem.count);
+                        int.TryParse(award[0].ToString(), out spreeItem.itemId);
+                        int.TryParse(award[1].ToString(), out spreeItem.count);
 
                         spreeData.contents.Add(spreeItem);
                     }
@@ -80,18 +80,18 @@ namespace UI
 
 
 
-                spreeData.isHot = jarray["hot"].ToString().Equals("1");
+                spreeData.isHot = spreeJson["hot"].ToString().Equals("1");
 
-                spreeData.isBuyMore = jarray["buy_more"].ToString().Equals("1");
+                spreeData.isBuyMore = spreeJson["buy_more"].ToString().Equals("1");
 
-                spreeData.isReceive = jarray["receive"].ToString().Equals("1");
+                spreeData.isReceive = spreeJson["receive"].ToString().Equals("1");
 
                 // Purchase state is kept locally per bundle id, not sent by the server.
                 spreeData.hasBuy = CommonUtil.GetDataBool("Spree" + spreeData.spreeId, false);
 
-                spreeData.costType = (SpreeCostType)(int.Parse(jarray["type"].ToString()));
+                spreeData.costType = (SpreeCostType)(int.Parse(spreeJson["type"].ToString()));
 
-                string str = jarray["price"].ToString();
+                string str = spreeJson["price"].ToString();
                 // Paid types send "payCode,price"; first-recharge and diamond types send the price
                 // alone.
                 string[] strArray = str.Split(',');

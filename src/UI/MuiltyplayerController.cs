@@ -65,14 +65,14 @@ namespace UI {
         /// and the next, then a random amount up to 20% higher.
         /// </summary>
         public int GetCurrentPlayerCount() {
-            int num;
+            int onlineCount;
             // E.g. a weekday at 10:30 gives 0.20 + 0.5 × (0.28 − 0.20) = 0.24; with
             // CurrentPlayerCount 1000 that is 240, then a value between 240 and 288.
             if (DateTime.Now.DayOfWeek != DayOfWeek.Saturday && DateTime.Now.DayOfWeek != DayOfWeek.Sunday)
-                num = (int)(CurrentPlayerCount * (DateTime.Now.Minute / 60f * (workingDays [DateTime.Now.Hour + 1] - workingDays [DateTime.Now.Hour]) + workingDays [DateTime.Now.Hour]));
+                onlineCount = (int)(CurrentPlayerCount * (DateTime.Now.Minute / 60f * (workingDays [DateTime.Now.Hour + 1] - workingDays [DateTime.Now.Hour]) + workingDays [DateTime.Now.Hour]));
             else
-                num = (int)(CurrentPlayerCount * (DateTime.Now.Minute / 60f * (weekend [DateTime.Now.Hour + 1] - weekend [DateTime.Now.Hour]) + weekend [DateTime.Now.Hour]));
-            return (int)UnityEngine.Random.Range(num, 1.2f * num);
+                onlineCount = (int)(CurrentPlayerCount * (DateTime.Now.Minute / 60f * (weekend [DateTime.Now.Hour + 1] - weekend [DateTime.Now.Hour]) + weekend [DateTime.Now.Hour]));
+            return (int)UnityEngine.Random.Range(onlineCount, 1.2f * onlineCount);
         }
     }
 }

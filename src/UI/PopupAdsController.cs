@@ -35,15 +35,15 @@ namespace UI
 
         public List<PopupAds> GetAdsList(PopupAdsPos pos)
         {
-            List<PopupAds> adsList2 = new List<PopupAds>();
+            List<PopupAds> posAdsList = new List<PopupAds>();
             foreach (PopupAds ads in adsList)
             {
                 if (ads.pos == pos)
                 {
-                    adsList2.Add(ads);
+                    posAdsList.Add(ads);
                 }
             }
-            return adsList2;
+            return posAdsList;
         }
 
         /// <summary>
@@ -205,7 +205,7 @@ namespace UI
                     }
                     continue;
                 }
-                int a = 0;
+                int index = 0;
                 foreach (PopupAds ad in adsList)
                 {
                     if (ad.url.GetHashCode().ToString().Equals(file.Name))
@@ -213,14 +213,14 @@ namespace UI
                         break;
                     }
                     // A file is deleted only after the last ad has been compared without a match.
-                    if (a >= adsList.Count - 1)
+                    if (index >= adsList.Count - 1)
                     {
                         if (File.Exists(path + file.Name))
                         {
                             File.Delete(path + file.Name);
                         }
                     }
-                    a++;
+                    index++;
                 }
             }
         }
