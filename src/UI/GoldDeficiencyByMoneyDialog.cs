@@ -5,8 +5,8 @@ namespace UI
     public class GoldDeficiencyByMoneyDialog : MonoBehaviour
     {
         /// <summary>
-        /// Set by the caller before the dialog opens; it holds the missing gold amount despite its
-        /// name.
+        /// Not read: the dialog picks its pack from GoldDeficiencyDialog.ShortGold, which the
+        /// callers set.
         /// </summary>
         public static int ShortDiamond = 0;
 
