@@ -81,19 +81,19 @@ namespace UI
         {
             instance = this;
             goldDatas = isBig ? bigGold : smallGold;
-            UpdateDiamondData();
+            UpdateGoldData();
         }
 
-        public void UpdateDiamondData()
+        public void UpdateGoldData()
         {
             Array.Sort(goldDatas, (d1, d2) => d1.count.CompareTo(d2.count));
         }
 
-        public DynamicGoldData GetGolddDataById(int diamondId)
+        public DynamicGoldData GetGolddDataById(int goldId)
         {
             for (int i = 0; i < goldDatas.Length; i++)
             {
-                if (goldDatas[i].goldId == diamondId)
+                if (goldDatas[i].goldId == goldId)
                 {
                     return goldDatas[i];
                 }
