@@ -151,7 +151,6 @@ namespace UI
                     return;
                 }
             }
-            DirectoryInfo tempFileInfo = new DirectoryInfo(path);
             // An image already cached under the URL hash is read from disk; otherwise it is
             // downloaded and saved there.
             if (!File.Exists(path + ad.url.GetHashCode()))
